@@ -1,0 +1,36 @@
+using System;
+using System.Windows.Forms;
+
+namespace MosaicDesigner {
+    internal partial class frmInfo : Form {
+        private EventHandler UnitsChangedEvent;
+        public frmInfo() {
+            InitializeComponent();
+        }
+        private void frmInfo_FormClosing(object sender, FormClosingEventArgs e) {
+            try {
+                // Only application exit or owner closing may close the form; any other close just
+                // hides it, so this instance stays reusable.
+                if (!((e.CloseReason == CloseReason.ApplicationExitCall)
+                    || (e.CloseReason == CloseReason.FormOwnerClosing))) {
+                    Hide();
+                    e.Cancel = true;
+                }
+            } catch { }
+        }
+        protected virtual void OnUnitsChanged(System.EventArgs args) {
+            if (UnitsChangedEvent != null)
+                UnitsChangedEvent(this, args);
+        }
+        public event EventHandler UnitsChanged {
+            add { UnitsChangedEvent = (EventHandler)System.Delegate.Combine(UnitsChangedEvent, value); }
+            remove { UnitsChangedEvent = (EventHandler)System.Delegate.Remove(UnitsChangedEvent, value); }
+        }
+        /// <summary>
+        /// The two unit buttons share panel2, so either choice toggles mm and raises this once.
+        /// </summary>
+        private void optInfoUnitsMm_CheckedChanged(object sender, EventArgs e) {
+            OnUnitsChanged(System.EventArgs.Empty);
+        }
+    }
+}
