@@ -1,11 +1,11 @@
-namespace MosaicDesigner
+namespace MosaicDesigner.Properties
 {
     using Planar;
 
     /// <summary>
     /// Both handlers are empty; nothing here reacts to setting changes or saves.
     /// </summary>
-    internal sealed class Settings
+    internal sealed partial class Settings
     {
         public Settings()
         {

@@ -487,6 +487,7 @@ namespace MosaicDesigner
             // through ClearAll.
             m_Design = new MosaicDesign(true, true);
             m_Design.SetView(MyView);
+            m_Design.SetGap(Properties.Settings.Default.ActiveActiveGap);
             m_Design.s_LastMOXdir = sMOXdir;
             m_Design.s_OpeningMOXdir = sOpeningMOXdir;
             m_Design.s_LastImageDir = sImageDir;
@@ -1195,7 +1196,11 @@ namespace MosaicDesigner
         {
             FixBackgroundRelativeScale();
             if (!s_bLoadingFile)
+            {
+                m_Design.BgImageScale = (float)nudScaleBackground.Value;
+                m_Design.BgImageMmPerPixel = scaleBackgroundRelative;
                 NoteUndoableChange();
+            }
             InvalidateAll();
         }
 

@@ -7,6 +7,7 @@ using System.Drawing.Printing;
 using System.IO;
 using System.Diagnostics;
 using System.IO.Ports;
+using Planar;
 
 namespace MosaicDesigner
 {

@@ -733,7 +733,7 @@ namespace MosaicDesigner {
                 else if (count > 1) {
                     RectangularThing bb = new RectangularThing();
                     bb.SetLocation(mmXmin, mmYmin);
-                    // SetSize is passed the maximum corner, not width and height.
+                    // SetSize is passed the width and height of the selection's bounds.
                     bb.SetSize(mmXmax, mmYmax);
                     s_Rotator.SetLocation(bb);
                     s_Rotator.SetVisible(true);
@@ -764,8 +764,7 @@ namespace MosaicDesigner {
                     float interval;
                     m_Design.ComputeSchmear(out sort, out ed, out interval, true);
 
-                    // We have interval between objects. We need to step through sort vertically from left to right, and
-                    // then bottom to top within each column.
+                    // We have interval between objects. We step through sort from top to bottom.
                     int i = 0;
                     int iLast = sort.Count - 1;
                     BoundsRect prev = null;
@@ -775,9 +774,9 @@ namespace MosaicDesigner {
                         // interval below the bottom of the one before.
                         if (i > 0 && i < iLast) {
 
-                            // each object moved up adds the upward movement of the new object and the the downward offset from
-                            // the previous object to its center.
-                            if (prev.mmLocation.Y <= curr.mmLocation.Y) throw new Exception("Sort error");
+                            // The list is ascending by top edge, so a group above its predecessor means
+                            // the sort and the locations disagree.
+                            if (prev.mmLocation.Y > curr.mmLocation.Y) throw new Exception("Sort error");
                             float newY = prev.mmBottom + interval;
                             curr.MoveTop(newY);
                         }

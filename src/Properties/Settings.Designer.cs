@@ -1,4 +1,4 @@
-namespace Properties
+namespace MosaicDesigner.Properties
 {
 
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
