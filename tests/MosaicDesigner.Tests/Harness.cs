@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Planar;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,6 +30,7 @@ namespace MosaicDesigner.Tests
             Form = new frmMosaicDesigner();
             Form.Show();
             Application.DoEvents();
+            Form.ActiveControl = Get<Button>("focusProxy");
         }
 
         private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
@@ -51,6 +55,66 @@ namespace MosaicDesigner.Tests
             FieldInfo f = typeof(frmMosaicDesigner).GetField(name, All);
             if (f != null) f.SetValue(Form, value);
             else typeof(frmMosaicDesigner).GetProperty(name, All).SetValue(Form, value);
+        }
+
+        public MosaicDesign Design { get { return Get<MosaicDesign>("m_Design"); } }
+        public List<Tile> Tiles { get { return Design.m_Tiles; } }
+        public Planar.View View { get { return Get<Planar.View>("s_View"); } }
+        public T Control<T>(string name) { return Get<T>(name); }
+
+        public Point ClientOf(PointF mm)
+        {
+            return Point.Round(View.MmWorkToPixelsClient(mm));
+        }
+
+        public Point CenterOf(Tile t)
+        {
+            PointF mm;
+            t.GetAnchorMm(RectAnchor.Center, out mm);
+            return ClientOf(mm);
+        }
+
+        /// <summary>Adds a tile as a placed tile ends up, with its undo step.</summary>
+        public Tile AddTile(string model, float mmX, float mmY)
+        {
+            bool bImperial;
+            Tile t = new Tile(TileableDisplay.Find(model, out bImperial));
+            t.SetLocation(mmX, mmY);
+            Design.Add(t);
+            Call("NoteUndoableChange");
+            return t;
+        }
+
+        public void Mouse(string what, Point px, MouseButtons button = MouseButtons.None)
+        {
+            Call("frmMosaicDesigner_Mouse" + what, Form, new MouseEventArgs(button, 1, px.X, px.Y, 0));
+        }
+
+        public void Click(Point px)
+        {
+            Mouse("Move", px);
+            Mouse("Down", px, MouseButtons.Left);
+            Mouse("Up", px, MouseButtons.Left);
+        }
+
+        /// <summary>A left drag in steps; Escape before the release when bCancel.</summary>
+        public void Drag(Point from, Point to, bool bCancel = false)
+        {
+            Mouse("Move", from);
+            Mouse("Down", from, MouseButtons.Left);
+            for (int i = 1; i <= 5; i++)
+            {
+                Mouse("Move", new Point(from.X + (to.X - from.X) * i / 5, from.Y + (to.Y - from.Y) * i / 5), MouseButtons.Left);
+            }
+            if (bCancel) Key(Keys.Escape);
+            Mouse("Up", to, MouseButtons.Left);
+        }
+
+        public KeyEventArgs Key(Keys keyData)
+        {
+            KeyEventArgs e = new KeyEventArgs(keyData);
+            Call("frmMosaicDesigner_KeyDown", Form, e);
+            return e;
         }
 
         public static string Temp(string name)
