@@ -1,0 +1,133 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Windows.Forms;
+using Planar;
+using Xunit;
+
+namespace MosaicDesigner.Tests
+{
+    public class ViewTests
+    {
+        [Fact]
+        public void AutomaticWorkspaceFitsTheTilesAndLocksTheSizeBoxes()
+        {
+            using (Designer d = new Designer())
+            {
+                Tile t = d.AddTile("CL22", 500, 300);
+                d.Call("UpdateAutoWorkspaceForTileChanges");
+                Assert.Equal(new PointF(0, 0), t.mmLocation);
+                Assert.Equal(t.mmSize.Width / 1000f, d.Design.mWorkspaceWidth, 4);
+                Assert.False(d.Control<NumericUpDown>("nudWorkspaceWidth").Enabled);
+                d.Control<CheckBox>("chkAutoWorkspace").Checked = false;
+                NumericUpDown width = d.Control<NumericUpDown>("nudWorkspaceWidth");
+                Assert.True(width.Enabled);
+                width.Value = 5.5m;
+                Assert.Equal(5.5f, d.Design.mWorkspaceWidth, 4);
+                d.Call("tsbWorkspaceFitTiles_Click", null, EventArgs.Empty);
+                Assert.Equal(t.mmSize.Width / 1000f, d.Design.mWorkspaceWidth, 4);
+            }
+        }
+
+        [Fact]
+        public void BackgroundImageWithTilingAndScaleComesBackOnOpen()
+        {
+            string png = Designer.Temp("bg.png"), mox = Designer.Temp("bg.mox");
+            using (Bitmap bmp = new Bitmap(20, 10)) bmp.Save(png, ImageFormat.Png);
+            using (Designer d = new Designer())
+            {
+                d.Control<CheckBox>("chkAutoWorkspace").Checked = false;
+                d.Call("LoadBgImage", png, true);
+                d.Control<CheckBox>("chkTileBackground").Checked = true;
+                d.Control<NumericUpDown>("nudScaleBackground").Value = 2.5m;
+                float mmPerPixel = d.Get<float>("scaleBackgroundRelative");
+                d.Key(Keys.B);
+                Assert.True(d.Control<CheckBox>("chkHideBgImage").Checked);
+                d.Call("SaveMOX", new FileInfo(mox));
+                d.Call("tsbViewZoomIn_Click", null, EventArgs.Empty);
+                d.Call("OpenFile", mox);
+                Assert.NotNull(d.Design.BgImage);
+                Assert.True(d.Control<CheckBox>("chkTileBackground").Checked);
+                Assert.Equal(2.5m, d.Control<NumericUpDown>("nudScaleBackground").Value);
+                Assert.Equal(mmPerPixel, d.Get<float>("scaleBackgroundRelative"), 4);
+                d.Call("btnRemoveBg_Click", null, EventArgs.Empty);
+                Assert.Null(d.Design.BgImage);
+            }
+        }
+
+        [Fact]
+        public void ZoomingInAndOutTwiceReturnsTheScaleAndTheWheelKeepsThePointUnderTheMouse()
+        {
+            using (Designer d = new Designer())
+            {
+                float start = d.View.ScaleMmPerPixel;
+                d.Call("tsbViewZoomIn_Click", null, EventArgs.Empty);
+                d.Call("tsbViewZoomIn_Click", null, EventArgs.Empty);
+                Assert.True(d.View.ScaleMmPerPixel < start * 0.75f);
+                d.Call("tsbViewZoomOut_Click", null, EventArgs.Empty);
+                d.Call("tsbViewZoomOut_Click", null, EventArgs.Empty);
+                Assert.Equal(start, d.View.ScaleMmPerPixel, 2);
+                Assert.Equal((decimal)Math.Round(start, 2), Math.Round(d.Control<NumericUpDown>("nudViewScale").Value, 2));
+
+                Point at = new Point(400, 300);
+                float mmX = d.View.PixelsClientToMmWorkX(at.X);
+                d.Set("s_ptWheel", at);
+                d.Set("s_bUseWheelCtrLoc", true);
+                d.Set("s_iWheelDelta", 240);
+                d.Call("tmrMouseWheel_Tick", null, EventArgs.Empty);
+                Assert.True(d.View.ScaleMmPerPixel < start);
+                Assert.Equal(mmX, d.View.PixelsClientToMmWorkX(at.X), 0);
+            }
+        }
+
+        [Fact]
+        public void PreviewsShowTheDesignAloneAndEscapeBringsBackTheEditor()
+        {
+            using (Designer d = new Designer())
+            {
+                ToolStrip top = d.Control<ToolStrip>("toolStripTop");
+                d.Key(Keys.P);
+                Assert.Equal(ViewMode.WorkspacePreview, d.View.Mode);
+                Assert.False(top.Visible);
+                Assert.Equal(0, d.View.ClientOffsetPxX);
+                Assert.Equal(FormBorderStyle.Sizable, d.Form.FormBorderStyle);
+                d.Key(Keys.Escape);
+                Assert.Equal(ViewMode.WorkspaceEditor, d.View.Mode);
+                Assert.True(top.Visible && d.Control<ToolStrip>("toolStripEdit").Visible);
+
+                d.Key(Keys.F);
+                Assert.Equal(ViewMode.Fullscreen, d.View.Mode);
+                Assert.Equal(FormBorderStyle.None, d.Form.FormBorderStyle);
+                d.Key(Keys.D);
+                Assert.Equal(FormBorderStyle.Sizable, d.Form.FormBorderStyle);
+
+                d.Key(Keys.L);
+                Assert.Equal(PlanarBrand.TransparentKeyColor, d.Form.TransparencyKey);
+                Assert.False(d.Design.m_Content.PaintImage);
+                FormClosingEventArgs close = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                d.Call("frmMosaicDesigner_FormClosing", d.Form, close);
+                Assert.True(close.Cancel);
+                Assert.Equal(ViewMode.WorkspaceEditor, d.View.Mode);
+                Assert.True(d.Design.m_Content.PaintImage);
+            }
+        }
+
+        [Fact]
+        public void ViewConvertsBetweenClientPixelsWorkMillimetresAndWorldMetres()
+        {
+            Planar.View v = new Planar.View { ScaleMmPerPixel = 2f, ClientOffsetPxX = 100, ClientOffsetPxY = 50, WorldMarginWidth = 1f };
+            v.SetOriginMm(-200, -100);
+            Assert.Equal(0f, v.PixelsClientToMmWorkX(200));
+            Assert.Equal(0f, v.PixelsClientToMmWorkY(100));
+            Assert.Equal(200f, v.MmWorkToPixelsClientX(0));
+            Assert.Equal(0.8f, v.OriginX, 4);
+            Assert.Equal(400, v.MetersToPixelsX(v.OriginX));
+            v.OriginX = 1f;
+            Assert.Equal(0f, v.mmOriginX);
+            v.OffsetOriginMm(10, 0);
+            Assert.Equal(10f, v.mmOriginX);
+            Assert.Equal(95, v.PixelsWorkToClientX(0, 0));
+        }
+    }
+}
