@@ -60,7 +60,7 @@ KEYS
         private frmHelp()
         {
             Text = "Mosaic Designer help";
-            ClientSize = new Size(640, 600);
+            ClientSize = new Size(720, 600);
             txtHelp = new TextBox
             {
                 Multiline = true,
@@ -71,6 +71,7 @@ KEYS
                 Text = sHelp.Replace("\r\n", "\n").Replace("\n", "\r\n")
             };
             Controls.Add(txtHelp);
+            Shown += (s, e) => txtHelp.Select(0, 0);
             FormClosing += (s, e) =>
             {
                 if (e.CloseReason == CloseReason.UserClosing)

@@ -131,6 +131,8 @@ namespace MosaicDesigner
             foreach (var tile in Tiles)
             {
                 tile.SetView(MyView);
+                // IDs show in Program mode, also on tiles that an undo or an open brings back.
+                tile.PaintID = s_ToolMode == ToolMode.Program;
             }
         }
 

@@ -761,7 +761,9 @@ namespace MosaicDesigner
             }
             PointF mmCtr;
             t.GetAnchorMm(RectAnchor.Center, out mmCtr);
-            s_frmInfo.lblTile.Text = "Tile: " + t.Model.DisplayName + (t.Model.Portrait ? " portrait" : "") + (t.ID.Length > 0 ? "  ID " + t.ID : "");
+            // The line is short, beside the rotation: the model code, P for portrait, and the ID.
+            string[] names = t.Model.DisplayName.Split(' ');
+            s_frmInfo.lblTile.Text = "Tile: " + names[names.Length - 1] + (t.Model.Portrait ? "P" : "") + (t.ID.Length > 0 ? " #" + t.ID : "");
             s_frmInfo.lblTileRot.Text = "Rot: " + t.degRotation.ToString("0.##") + " deg";
             s_frmInfo.lblTileLoc.Text = "Corner: " + XY(t.mmLocation);
             s_frmInfo.lblTileCenter.Text = "Center: " + XY(mmCtr);

@@ -67,7 +67,7 @@ namespace Planar
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "MosaicChain.Send");
+                ErrorReport.ReportException(ex, "MosaicChain.Send COM" + Port);
                 throw;
             }
         }

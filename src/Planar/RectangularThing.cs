@@ -70,12 +70,14 @@ namespace Planar
             MoveByOffsetMm(s_View.PixelsToMmSize(pxDx), s_View.PixelsToMmSize(pxDy));
         }
 
-        /// <summary>Turns the rectangle by deg about a work point.</summary>
+        /// <summary>Turns the rectangle by deg about a work point, repainting where it was and is.</summary>
         public void IncrementRotation(float deg, PointF mmCtr)
         {
+            Invalidate();
             Trig.RotatePoint(ref mmLocation, deg, mmCtr);
             degRotation = Trig.Normalize(degRotation + deg);
             Render();
+            Invalidate();
         }
 
         public void Copy(RectangularThing other)

@@ -41,11 +41,19 @@ namespace MosaicDesigner.Tests
         }
 
         [Fact]
-        public void InflateThenDeflateReturnsTheSizeAndTheRotateButtonsTurnIt()
+        public void ContentImageShowsAndGoesInflateDeflateReturnsTheSizeAndRotateTurnsIt()
         {
             using (Designer d = new Designer())
             {
                 ContentProjection c = d.Design.m_Content;
+                string png = Designer.Temp("content.png");
+                using (Bitmap bmp = new Bitmap(16, 9)) bmp.Save(png);
+                d.Call("LoadContentImage", png, true);
+                Assert.True(c.ImageWillBePainted);
+                d.Key(Keys.C);
+                Assert.True(d.Control<CheckBox>("chkHideContentImage").Checked);
+                d.Call("btnRemoveContent_Click", null, EventArgs.Empty);
+                Assert.Null(c.Image);
                 RectangleF before = Rect(c);
                 d.Call("tsbContentInflate_Click", null, EventArgs.Empty);
                 Assert.Equal(before.Width * 1.02f, c.mmSize.Width, 2);

@@ -27,7 +27,7 @@ namespace MosaicDesigner.Tests
                 Assert.Equal("Salvador AD22: 2", info.lblCountAD22.Text);
                 Assert.Equal("Vincent AD55: 1", info.lblCountAD55.Text);
                 d.Mouse("Move", d.CenterOf(t));
-                Assert.Contains("Vincent AD55 portrait", info.lblTile.Text);
+                Assert.Equal("Tile: AD55P", info.lblTile.Text);
                 Assert.Equal("Rot: 15 deg", info.lblTileRot.Text);
                 Assert.Equal("Size: 691.2 x 1220.4 mm", info.lblTileSize.Text);
 

@@ -79,6 +79,12 @@ namespace MosaicDesigner.Tests
                 d.Click(d.CenterOf(two));
                 unitId.Text = "2";
                 Assert.Equal("2", two.ID);
+                d.Key(Keys.Control | Keys.Z);
+                Assert.True(d.Tiles.TrueForAll(t => t.PaintID));
+                d.Key(Keys.Control | Keys.Shift | Keys.Z);
+                one = d.Tiles[0];
+                two = d.Tiles[1];
+                d.Click(d.CenterOf(two));
 
                 d.Call("tsbProgramSetPTZ_Click", null, EventArgs.Empty);
                 RectangleF a = two.GetActiveRectMmUnrotated();

@@ -51,7 +51,10 @@ namespace MosaicDesigner.Tests
             using (Designer d = new Designer())
             {
                 d.AddTile("MX46 - portrait", 0, 0);
-                d.Call("SaveStartupXml");
+                d.Call("ClearDesignModified");
+                FormClosingEventArgs close = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                d.Call("frmMosaicDesigner_FormClosing", d.Form, close);
+                Assert.False(close.Cancel);
             }
             try
             {
