@@ -46,6 +46,21 @@ namespace MosaicDesigner.Tests
             }
         }
 
+        /// <summary>Presses Options, then lets the action work the modal dialog once it shows.</summary>
+        private static void RunOptions(Designer d, Action<frmOptions> act)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                frmOptions dlg = Application.OpenForms.OfType<frmOptions>().FirstOrDefault();
+                if (dlg == null) return;
+                timer.Stop();
+                act(dlg);
+            };
+            timer.Start();
+            d.Call("tsbOptions_Click", null, EventArgs.Empty);
+        }
+
         [Fact]
         public void OptionsOkStoresTheGapAndTextChoiceAndCancelChangesNothing()
         {
@@ -54,21 +69,15 @@ namespace MosaicDesigner.Tests
             {
                 try
                 {
-                    Timer timer = new Timer { Interval = 200 };
-                    timer.Tick += (s, e) =>
+                    RunOptions(d, dlg =>
                     {
-                        frmOptions dlg = Application.OpenForms.OfType<frmOptions>().FirstOrDefault();
-                        if (dlg == null) return;
-                        timer.Stop();
                         dlg.txtGap.Text = "abc";
                         dlg.btnOK.PerformClick();
                         Assert.Equal("The gap must be a number of millimetres.", dlg.lblError.Text);
                         dlg.txtGap.Text = "20";
                         dlg.chkHideToolbarText.Checked = true;
                         dlg.btnOK.PerformClick();
-                    };
-                    timer.Start();
-                    d.Call("tsbOptions_Click", null, EventArgs.Empty);
+                    });
                     Assert.Equal(20f, Settings.Default.ActiveActiveGap);
                     Assert.Equal(20f, d.Design.Grid.mmActiveToActiveGap);
                     Assert.Equal(ToolStripItemDisplayStyle.Image, d.Control<ToolStripButton>("tsbNew").DisplayStyle);
@@ -78,18 +87,12 @@ namespace MosaicDesigner.Tests
                     d.Call("tsbEditDuplicate_Click", null, EventArgs.Empty);
                     Assert.Equal(t.GetActiveRectMmUnrotated().Right + 20f, d.Tiles[1].GetActiveRectMmUnrotated().Left, 2);
 
-                    timer = new Timer { Interval = 200 };
-                    timer.Tick += (s, e) =>
+                    RunOptions(d, dlg =>
                     {
-                        frmOptions dlg = Application.OpenForms.OfType<frmOptions>().FirstOrDefault();
-                        if (dlg == null) return;
-                        timer.Stop();
                         dlg.txtGap.Text = "5";
                         dlg.chkOnlySnapWhenCtrl.Checked = true;
                         dlg.CancelButton.PerformClick();
-                    };
-                    timer.Start();
-                    d.Call("tsbOptions_Click", null, EventArgs.Empty);
+                    });
                     Assert.Equal(20f, Settings.Default.ActiveActiveGap);
                     Assert.False(Settings.Default.OnlySnapWhenCtrlKeyDown);
                 }

@@ -70,6 +70,14 @@ namespace MosaicDesigner.Tests
                 Assert.Equal(start, d.View.ScaleMmPerPixel, 2);
                 Assert.Equal((decimal)Math.Round(start, 2), Math.Round(d.Control<NumericUpDown>("nudViewScale").Value, 2));
 
+                d.Control<NumericUpDown>("nudViewScale").Value = 5m;
+                Assert.Equal(5f, d.View.ScaleMmPerPixel);
+                d.Call("tsbView_Click", null, EventArgs.Empty);
+                d.Drag(new Point(400, 300), new Point(500, 360));
+                Assert.True(d.View.ScaleMmPerPixel < 1f);
+                d.Call("tsbViewCenter_Click", null, EventArgs.Empty);
+                Assert.Equal(start, d.View.ScaleMmPerPixel, 2);
+
                 Point at = new Point(400, 300);
                 float mmX = d.View.PixelsClientToMmWorkX(at.X);
                 d.Set("s_ptWheel", at);
