@@ -32,7 +32,8 @@ namespace MosaicDesigner.Tests
             }
             using (Designer d = new Designer())
             {
-                d.Call("OpenFile", path);
+                DataObject drop = new DataObject(DataFormats.FileDrop, new[] { path });
+                d.Call("frmMosaicDesigner_DragDrop", d.Form, new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Link, DragDropEffects.Link));
                 Assert.Contains(path, d.Form.Text);
                 Assert.Equal(new[] { "CL22", "MX46 - landscape", "MX46 - portrait" }, d.Tiles.ConvertAll(t => t.Model.Name));
                 Assert.Equal(30f, d.Tiles[1].degRotation, 3);

@@ -43,6 +43,11 @@ namespace MosaicDesigner.Tests
                 PictureBox pic = PalettePicture(d, "MX55 - portrait");
                 d.Call("PaletteTile_MouseDown", pic, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 d.Call("PaletteTile_MouseUp", pic, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                d.Key(Keys.Space);
+                Assert.Equal(RectAnchor.NW, d.Get<RectAnchor>("s_refDragHandle"));
+                d.Key(Keys.Space);
+                Assert.Equal(RectAnchor.North, d.Get<RectAnchor>("s_refDragHandle"));
+                d.Call("PaletteTile_MouseUp", pic, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 Point at = new Point(500, 350);
                 d.Click(at);
                 Tile t = Assert.Single(d.Tiles);
