@@ -586,7 +586,7 @@ namespace Planar
 
         /// <summary>
         /// The stored path when it exists, else the same file name in the folder of the design
-        /// being opened; a file found in neither is reported and kept by name.
+        /// being opened; a file found in neither is reported and left out.
         /// </summary>
         private string ResolveImagePath(string file)
         {

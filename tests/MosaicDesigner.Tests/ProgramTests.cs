@@ -17,10 +17,12 @@ namespace MosaicDesigner.Tests
         private sealed class Wall : IDisposable
         {
             private readonly Process m_Process;
+            private readonly string m_Link;
             private readonly List<string> m_Lines = new List<string>();
 
             public Wall(int port, string ids)
             {
+                m_Link = "COM" + port;
                 string dir = AppDomain.CurrentDomain.BaseDirectory;
                 while (!Directory.Exists(Path.Combine(dir, "stubs"))) dir = Path.GetDirectoryName(dir);
                 ProcessStartInfo psi = new ProcessStartInfo("python3", "-u " + Path.Combine(dir, "stubs", "display_chain.py") + " --port " + port + " --ids " + ids)
@@ -41,7 +43,7 @@ namespace MosaicDesigner.Tests
             {
                 m_Process.Kill();
                 m_Process.WaitForExit();
-                File.Delete("COM7");
+                File.Delete(m_Link);
             }
         }
 
