@@ -39,11 +39,6 @@ namespace MosaicDesigner
           gpRight = gpsList[iGps];
           gpLeft = gpsList[iGps - 1];
 
-          // The list is keyed by float, so it must be ascending by left edge. If a group lies left
-          // of its predecessor, the key order and the locations disagree, and the loop stops here
-          // rather than producing an overlapping layout.
-          if (gpLeft.mmLocation.X > gpRight.mmLocation.X) { throw new Exception("Sort error"); }
-
           mmNewLocX = gpLeft.mmRight + mmSchmear;
           gpRight.MoveLeft(mmNewLocX);
         }

@@ -1198,11 +1198,7 @@ namespace MosaicDesigner
         {
             FixBackgroundRelativeScale();
             if (!s_bLoadingFile)
-            {
-                m_Design.BgImageScale = (float)nudScaleBackground.Value;
-                m_Design.BgImageMmPerPixel = scaleBackgroundRelative;
                 NoteUndoableChange();
-            }
             InvalidateAll();
         }
 

@@ -227,10 +227,6 @@ namespace MosaicDesigner
                 UpdateWorkspaceControls();
 
                 UpdateProtocolOpts();
-
-                // The background scale as saved: the box's value and the zoom it was set at.
-                nudScaleBackground.Value = (decimal)m_Design.BgImageScale;
-                if (m_Design.BgImageMmPerPixel > 0) scaleBackgroundRelative = m_Design.BgImageMmPerPixel;
             } catch { } finally {
                 s_bGuard = false;
             }

@@ -78,11 +78,10 @@ namespace MosaicDesigner
                 Tile.SetStyles(lblTileFont, lblTileNameFont, lblTileIDfont);
                 s_frmInfo.UnitsChanged += new EventHandler(s_frmInfo_UnitsChanged);
                 MouseWheel += new MouseEventHandler(frmMosaicDesigner_MouseWheel);
-                focusProxy.MouseWheel += new MouseEventHandler(frmMosaicDesigner_MouseWheel);
-                // The proxy only holds the keyboard focus, outside the client area.
+                // The proxy only holds the keyboard focus, outside the client area; it passes the
+                // arrow keys on to KeyDown instead of moving the focus with them.
                 focusProxy.Location = new Point(-focusProxy.Width - 10, -focusProxy.Height - 10);
-                Label4.Visible = true;
-                nudScaleBackground.Visible = true;
+                focusProxy.PreviewKeyDown += new PreviewKeyDownEventHandler(focusProxy_PreviewKeyDown);
                 startupXmlPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "MosaicDesigner", "startup.mox");
                 OneTimeCursorSetup();
                 BuildTilePalette();
@@ -109,6 +108,17 @@ namespace MosaicDesigner
             {
                 ErrorReport.ReportException(ex, "frmMosaicDesigner_Load");
             }
+        }
+
+        private void focusProxy_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyCode == Keys.Left || e.KeyCode == Keys.Right || e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) e.IsInputKey = true;
+        }
+
+        /// <summary>The toolbars' mnemonics answer Alt+letter only: plain letters are the designer's keys.</summary>
+        protected override bool ProcessMnemonic(char charCode)
+        {
+            return (ModifierKeys & Keys.Alt) != 0 && base.ProcessMnemonic(charCode);
         }
 
         private void SaveStartupXml()
@@ -263,8 +273,6 @@ namespace MosaicDesigner
             try
             {
                 m_Design.SetBgImage(path);
-                m_Design.BgImageScale = (float)nudScaleBackground.Value;
-                m_Design.BgImageMmPerPixel = scaleBackgroundRelative;
                 s_bPaintBgImage = true;
                 s_bGuard = true;
                 chkHideBgImage.Checked = false;
@@ -744,6 +752,9 @@ namespace MosaicDesigner
         {
             s_mmMeasureFrom = new PointF(s_mmMouseMoveX, s_mmMouseMoveY);
             s_bMeasureFromSet = true;
+            s_frmInfo.lblFrom.Visible = true;
+            s_frmInfo.lblDxDy.Visible = true;
+            s_frmInfo.lblDist.Visible = true;
             DoUpdateLocationInfo();
         }
 

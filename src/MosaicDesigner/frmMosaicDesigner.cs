@@ -773,10 +773,6 @@ namespace MosaicDesigner {
                         // The first and last entries are not moved; each middle one is placed one
                         // interval below the bottom of the one before.
                         if (i > 0 && i < iLast) {
-
-                            // The list is ascending by top edge, so a group above its predecessor means
-                            // the sort and the locations disagree.
-                            if (prev.mmLocation.Y > curr.mmLocation.Y) throw new Exception("Sort error");
                             float newY = prev.mmBottom + interval;
                             curr.MoveTop(newY);
                         }

@@ -106,8 +106,6 @@ namespace Planar
         public bool TileBackground = false;
         public Image BgImage = null;
         public string BgImageFile = "";
-        public float BgImageScale = 1f;
-        public float BgImageMmPerPixel = 0f;
 
         public MosaicDesign(bool bAutoWorkspace, bool bSnapGrid)
         {
@@ -459,8 +457,6 @@ namespace Planar
                 w.WriteEndElement();
                 w.WriteStartElement("Background");
                 w.WriteAttributeString("file", BgImageFile);
-                w.WriteAttributeString("scale", F(BgImageScale));
-                w.WriteAttributeString("mmPerPixel", F(BgImageMmPerPixel));
                 w.WriteAttributeString("tile", TileBackground.ToString());
                 w.WriteEndElement();
                 w.WriteStartElement("Content");
@@ -553,8 +549,6 @@ namespace Planar
                     case "Background":
                         string bgFile = ResolveImagePath(e.GetAttribute("file"));
                         if (bgFile.Length > 0) SetBgImage(bgFile);
-                        BgImageScale = Attr(e, "scale", 1f);
-                        BgImageMmPerPixel = Attr(e, "mmPerPixel", 0f);
                         TileBackground = bool.Parse(e.GetAttribute("tile"));
                         break;
                     case "Content":

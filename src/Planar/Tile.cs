@@ -91,8 +91,6 @@ namespace Planar
             s_IDColor = idLabel.ForeColor;
         }
 
-        public static Color ActiveColor { get { return s_ActiveColor; } }
-
         public Tile() : this(TileableDisplay.All[0])
         {
         }

@@ -63,10 +63,10 @@ namespace MosaicDesigner.Tests
                 d.Control<CheckBox>("chkAutoWorkspace").Checked = false;
                 float px = d.View.ScaleMmPerPixel;
                 PointF[] before = d.Tiles.ConvertAll(t => t.mmLocation).ToArray();
-                d.Key(Keys.Right);
+                d.Press(Keys.Right);
                 for (int i = 0; i < 4; i++) Assert.Equal(before[i].X + px, d.Tiles[i].mmLocation.X, 3);
                 d.Call("SelectTile", d.Tiles[2]);
-                d.Key(Keys.Up);
+                d.Press(Keys.Up);
                 Assert.Equal(before[2].Y - px, d.Tiles[2].mmLocation.Y, 3);
                 Assert.Equal(before[1].Y, d.Tiles[1].mmLocation.Y, 3);
             }
@@ -163,24 +163,33 @@ namespace MosaicDesigner.Tests
             {
                 d.Control<CheckBox>("chkAutoWorkspace").Checked = false;
                 d.Tiles[0].SetLocation(0, 0);
-                d.Tiles[1].SetLocation(1000, 200);
-                d.Tiles[2].SetLocation(3000, 0);
-                d.Tiles[3].SetLocation(500, 1200);
+                d.Tiles[1].SetLocation(100, 200);
+                d.Tiles[2].SetLocation(1000, 0);
+                d.Tiles[3].SetLocation(110, 1200);
                 d.Key(Keys.Control | Keys.A);
                 d.Call("tsbAlignTop_Click", null, EventArgs.Empty);
                 Assert.All(d.Tiles, t => Assert.Equal(0f, t.mmLocation.Y, 3));
+                // Uneven lefts: each middle group moves past the next group's old place.
                 d.Call("tsbAlignEqualHoriz_Click", null, EventArgs.Empty);
                 float[] x = d.Tiles.ConvertAll(t => t.mmLocation.X).ToArray();
-                Assert.Equal(x[3] - (x[0] + d.Tiles[0].mmSize.Width), x[1] - (x[3] + d.Tiles[3].mmSize.Width), 2);
+                float[] w = d.Tiles.ConvertAll(t => t.mmSize.Width).ToArray();
+                Assert.True(x[0] == 0 && x[2] == 1000);
+                Assert.Equal(x[1] - (x[0] + w[0]), x[3] - (x[1] + w[1]), 2);
+                Assert.Equal(x[1] - (x[0] + w[0]), x[2] - (x[3] + w[3]), 2);
+                d.Key(Keys.Control | Keys.Z);
+                Assert.Equal(new[] { 0f, 100f, 1000f, 110f }, d.Tiles.ConvertAll(t => t.mmLocation.X).ToArray());
+                d.Key(Keys.Control | Keys.A);
                 d.Call("tsbAlignLeft_Click", null, EventArgs.Empty);
                 Assert.All(d.Tiles, t => Assert.Equal(0f, t.mmLocation.X, 3));
-                d.Tiles[1].SetLocation(0, 300);
-                d.Tiles[2].SetLocation(0, 900);
-                d.Tiles[3].SetLocation(0, 3000);
+                d.Tiles[1].SetLocation(0, 100);
+                d.Tiles[2].SetLocation(0, 110);
+                d.Tiles[3].SetLocation(0, 1000);
                 d.Call("tsbAlignEqualVert_Click", null, EventArgs.Empty);
                 float[] y = d.Tiles.ConvertAll(t => t.mmLocation.Y).ToArray();
-                Assert.True(y[0] == 0 && y[3] == 3000 && y[1] != 300);
-                Assert.Equal(y[2] - (y[1] + d.Tiles[1].mmSize.Height), y[3] - (y[2] + d.Tiles[2].mmSize.Height), 2);
+                float[] h = d.Tiles.ConvertAll(t => t.mmSize.Height).ToArray();
+                Assert.True(y[0] == 0 && y[3] == 1000 && y[1] != 100);
+                Assert.Equal(y[1] - (y[0] + h[0]), y[2] - (y[1] + h[1]), 2);
+                Assert.Equal(y[1] - (y[0] + h[0]), y[3] - (y[2] + h[2]), 2);
                 d.Call("tsbAlignRight_Click", null, EventArgs.Empty);
                 Assert.Equal(d.Tiles[0].mmLocation.X + d.Tiles[0].mmSize.Width, d.Tiles[2].mmLocation.X + d.Tiles[2].mmSize.Width, 2);
                 d.Call("tsbAlignBottom_Click", null, EventArgs.Empty);

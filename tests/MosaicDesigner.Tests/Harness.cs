@@ -117,6 +117,33 @@ namespace MosaicDesigner.Tests
             return e;
         }
 
+        /// <summary>
+        /// A key typed while focusProxy holds the focus, taken as the message loop takes it: the
+        /// key-down is pre-processed (where dialog keys and mnemonics act), then dispatched, and a
+        /// letter's character follows.
+        /// </summary>
+        public void Press(Keys key)
+        {
+            Button proxy = Get<Button>("focusProxy");
+            proxy.Focus();
+            Send(proxy, 0x100, (IntPtr)key);
+            if (key >= Keys.A && key <= Keys.Z) Send(proxy, 0x102, (IntPtr)char.ToLower((char)key));
+            Application.DoEvents();
+        }
+
+        /// <summary>One wheel message to focusProxy, as the keyboard focus receives it.</summary>
+        public void Wheel(int delta)
+        {
+            Send(Get<Button>("focusProxy"), 0x20A, (IntPtr)(delta << 16));
+        }
+
+        private static void Send(Control c, int msg, IntPtr wParam)
+        {
+            Message m = Message.Create(c.Handle, msg, wParam, IntPtr.Zero);
+            if (c.PreProcessControlMessage(ref m) == PreProcessControlState.MessageProcessed) return;
+            typeof(Control).GetMethod("WndProc", All).Invoke(c, new object[] { m });
+        }
+
         public static string Temp(string name)
         {
             return Path.Combine(TempDir, name);

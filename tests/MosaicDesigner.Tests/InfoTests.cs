@@ -37,6 +37,7 @@ namespace MosaicDesigner.Tests
                 to.Offset(30, 40);
                 d.Mouse("Move", to);
                 float dist = 50 * d.View.ScaleMmPerPixel;
+                Assert.True(info.lblFrom.Visible && info.lblDxDy.Visible && info.lblDist.Visible);
                 Assert.Equal("Dist: " + dist.ToString("0.0") + " mm", info.lblDist.Text);
                 info.optInfoUnitsInches.Checked = true;
                 Assert.Equal("Dist: " + (dist / 25.4f).ToString("0.00") + " in", info.lblDist.Text);

@@ -93,7 +93,7 @@ namespace MosaicDesigner.Tests
                 float k = c.ResolutionWidth / c.mmSize.Width;
                 string ptz = string.Format("display 2: PTZ={0},{1},{2},{3},0", Math.Round((a.X - c.mmLocation.X) * k),
                     Math.Round((a.Y - c.mmLocation.Y) * k), Math.Round(a.Width * k), Math.Round(a.Height * k));
-                d.Key(Keys.Right);
+                d.Press(Keys.Right);
                 d.Click(d.CenterOf(one));
                 d.Call("mnuResetTilePTZSettings_Click", null, EventArgs.Empty);
                 d.Call("tsbProgramAutoID_Click", null, EventArgs.Empty);

@@ -131,7 +131,7 @@ namespace MosaicDesigner.Tests
                     Assert.Equal(Color.Red.ToArgb(), canvas.GetPixel(inside.X, inside.Y).ToArgb());
                     content.PaintImage = false;
                     t.Paint(content, g);
-                    Assert.Equal(Tile.ActiveColor.ToArgb(), canvas.GetPixel(inside.X, inside.Y).ToArgb());
+                    Assert.Equal(d.Control<Label>("lblTileFont").BackColor.ToArgb(), canvas.GetPixel(inside.X, inside.Y).ToArgb());
                     Point bezel = Point.Round(t.pxCorners[0]);
                     Assert.Equal(Color.Black.ToArgb(), canvas.GetPixel(bezel.X, bezel.Y).ToArgb());
                 }

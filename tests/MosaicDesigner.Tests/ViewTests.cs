@@ -31,7 +31,7 @@ namespace MosaicDesigner.Tests
         }
 
         [Fact]
-        public void BackgroundImageWithTilingAndScaleComesBackOnOpen()
+        public void BackgroundImageWithTilingComesBackOnOpen()
         {
             string png = Designer.Temp("bg.png"), mox = Designer.Temp("bg.mox");
             using (Bitmap bmp = new Bitmap(20, 10)) bmp.Save(png, ImageFormat.Png);
@@ -40,8 +40,6 @@ namespace MosaicDesigner.Tests
                 d.Control<CheckBox>("chkAutoWorkspace").Checked = false;
                 d.Call("LoadBgImage", png, true);
                 d.Control<CheckBox>("chkTileBackground").Checked = true;
-                d.Control<NumericUpDown>("nudScaleBackground").Value = 2.5m;
-                float mmPerPixel = d.Get<float>("scaleBackgroundRelative");
                 d.Key(Keys.B);
                 Assert.True(d.Control<CheckBox>("chkHideBgImage").Checked);
                 d.Call("SaveMOX", new FileInfo(mox));
@@ -49,8 +47,6 @@ namespace MosaicDesigner.Tests
                 d.Call("OpenFile", mox);
                 Assert.NotNull(d.Design.BgImage);
                 Assert.True(d.Control<CheckBox>("chkTileBackground").Checked);
-                Assert.Equal(2.5m, d.Control<NumericUpDown>("nudScaleBackground").Value);
-                Assert.Equal(mmPerPixel, d.Get<float>("scaleBackgroundRelative"), 4);
                 d.Call("btnRemoveBg_Click", null, EventArgs.Empty);
                 Assert.Null(d.Design.BgImage);
             }
@@ -63,6 +59,7 @@ namespace MosaicDesigner.Tests
             {
                 float start = d.View.ScaleMmPerPixel;
                 d.Call("tsbViewZoomIn_Click", null, EventArgs.Empty);
+                float oneZoomIn = d.View.ScaleMmPerPixel;
                 d.Call("tsbViewZoomIn_Click", null, EventArgs.Empty);
                 Assert.True(d.View.ScaleMmPerPixel < start * 0.75f);
                 d.Call("tsbViewZoomOut_Click", null, EventArgs.Empty);
@@ -72,6 +69,10 @@ namespace MosaicDesigner.Tests
 
                 d.Control<NumericUpDown>("nudViewScale").Value = 5m;
                 Assert.Equal(5f, d.View.ScaleMmPerPixel);
+                // V centres the view; the plain letter leaves the &View button's mnemonic alone.
+                d.Press(Keys.V);
+                Assert.Equal(start, d.View.ScaleMmPerPixel, 2);
+                Assert.Equal("Edit", d.Get<object>("s_ToolMode").ToString());
                 d.Call("tsbView_Click", null, EventArgs.Empty);
                 d.Drag(new Point(400, 300), new Point(500, 360));
                 Assert.True(d.View.ScaleMmPerPixel < 1f);
@@ -80,11 +81,10 @@ namespace MosaicDesigner.Tests
 
                 Point at = new Point(400, 300);
                 float mmX = d.View.PixelsClientToMmWorkX(at.X);
-                d.Set("s_ptWheel", at);
-                d.Set("s_bUseWheelCtrLoc", true);
-                d.Set("s_iWheelDelta", 240);
+                Cursor.Position = d.Form.PointToScreen(at);
+                d.Wheel(120);
                 d.Call("tmrMouseWheel_Tick", null, EventArgs.Empty);
-                Assert.True(d.View.ScaleMmPerPixel < start);
+                Assert.Equal(oneZoomIn, d.View.ScaleMmPerPixel, 2);
                 Assert.Equal(mmX, d.View.PixelsClientToMmWorkX(at.X), 0);
             }
         }
