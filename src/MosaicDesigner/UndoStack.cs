@@ -115,9 +115,10 @@ namespace MosaicDesigner
             //  < length-1 > == newest
             // iCurrIndex == index of the onscreen model
             Item newItem = new Item(info);
+            // Pushing after an undo discards every redo state, the one the new entry replaces and
+            // those above it, and deletes their files.
+            if (this.stack[this.iCurrIndex + 1] != null) this.stack[this.iCurrIndex + 1].info.Delete();
             this.stack[this.iCurrIndex = this.iCurrIndex + 1] = newItem;
-            // Pushing after an undo discards every redo state above the new entry and deletes its
-            // file.
             if (this.CanRedo)
             {
                 for (int jj = this.iCurrIndex + 1; jj < this.StackSize; ++jj)

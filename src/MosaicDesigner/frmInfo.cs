@@ -9,10 +9,11 @@ namespace MosaicDesigner {
         }
         private void frmInfo_FormClosing(object sender, FormClosingEventArgs e) {
             try {
-                // Only application exit or owner closing may close the form; any other close just
-                // hides it, so this instance stays reusable.
+                // Only application exit, owner closing or the end of the Windows session may close
+                // the form; any other close just hides it, so this instance stays reusable.
                 if (!((e.CloseReason == CloseReason.ApplicationExitCall)
-                    || (e.CloseReason == CloseReason.FormOwnerClosing))) {
+                    || (e.CloseReason == CloseReason.FormOwnerClosing)
+                    || (e.CloseReason == CloseReason.WindowsShutDown))) {
                     Hide();
                     e.Cancel = true;
                 }

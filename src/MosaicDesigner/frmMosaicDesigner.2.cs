@@ -946,7 +946,7 @@ namespace MosaicDesigner
                     if (this.m_Design.TileBackground)
                     {
                         Region oldClipReg = g.Clip;
-                        Region ourClipReg = g.Clip.Clone();
+                        Region ourClipReg = oldClipReg.Clone();
                         RectangleF clientRectF = new RectangleF(this.s_workPxClientPos, this.s_workPxClientSize);
                         ourClipReg.Intersect(clientRectF);
 
@@ -965,19 +965,24 @@ namespace MosaicDesigner
                         g.Clip = ourClipReg;
 
                         // The loops go one tile past the right and bottom edges, and the clip
-                        // hides the overflow. A zero truncated width or height would keep the step
-                        // at 0 and never end the loop.
-                        for (int x = iClientLeft; x <= iClientRight; x += (int)ourWidth)
+                        // hides the overflow. An image that truncates to zero width or height
+                        // shows nothing and is not drawn, as a step of 0 would never end the loop.
+                        if (ourWidth >= 1 && ourHeight >= 1)
                         {
-                            for (int y = iClientTop; y <= iClientBottom; y += (int)ourHeight)
+                            for (int x = iClientLeft; x <= iClientRight; x += (int)ourWidth)
                             {
-                                g.DrawImage(m_Design.BgImage, x, y, ourWidth, ourHeight);
+                                for (int y = iClientTop; y <= iClientBottom; y += (int)ourHeight)
+                                {
+                                    g.DrawImage(m_Design.BgImage, x, y, ourWidth, ourHeight);
+                                }
                             }
                         }
 
                         // The caller's clip region is restored so later painting is not limited to
                         // the workspace.
                         g.Clip = oldClipReg;
+                        ourClipReg.Dispose();
+                        oldClipReg.Dispose();
                     }
                     else
                     {

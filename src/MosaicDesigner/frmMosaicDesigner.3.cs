@@ -704,8 +704,11 @@ namespace MosaicDesigner
                 UpdateContentResolutionCombo(); // The xml may have changed the active resolutions list.
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                // The user is told, so a failed save (or a close it refuses) is not silent.
+                ErrorReport.ReportException(ex, "SaveMOX");
+                MessageBox.Show("The design could not be saved to\r\n\r\n " + moxFileInfo.FullName + "\r\n\r\n" + ex.Message, "Unable to Save", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
         }

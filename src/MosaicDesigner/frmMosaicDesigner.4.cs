@@ -394,7 +394,7 @@ namespace MosaicDesigner
                     scrollH.Maximum = maxWidthPixels - viewportWidth;
                     scrollH.SmallChange = Math.Max(scrollH.Maximum / 100, 1);
                     scrollH.LargeChange = Math.Max(scrollH.Maximum / 10, 10);
-                    scrollH.Value = MyView.MetersToPixelsX(MyView.OriginX);
+                    scrollH.Value = Math.Min(Math.Max(MyView.MetersToPixelsX(MyView.OriginX), 0), scrollH.Maximum);
                 }
                 else
                 {
@@ -414,7 +414,7 @@ namespace MosaicDesigner
                     scrollV.Maximum = maxHeightPixels - viewportHeight;
                     scrollV.SmallChange = Math.Max(scrollV.Maximum / 100, 1);
                     scrollV.LargeChange = Math.Max(scrollV.Maximum / 10, 10);
-                    scrollV.Value = MyView.MetersToPixelsY(MyView.OriginY);
+                    scrollV.Value = Math.Min(Math.Max(MyView.MetersToPixelsY(MyView.OriginY), 0), scrollV.Maximum);
                 }
                 else
                 {
@@ -427,7 +427,8 @@ namespace MosaicDesigner
             }
             catch
             {
-                // Throws exceptions for some sizes reported
+                // The values are clamped into the bars' ranges above, so an origin outside the
+                // world shows each bar at its nearest end instead of throwing here.
             }
             finally
             {
@@ -886,7 +887,8 @@ namespace MosaicDesigner
                     // Undo and redo reload a saved snapshot file. The design counts as modified
                     // unless the current state matches the saved one.
                     FileInfo prevFileInfo = s_undoStack.Undo();
-                    LoadSavedFile(prevFileInfo);
+                    // A snapshot that fails to load sends the stack back to the state it left.
+                    if (!LoadSavedFile(prevFileInfo)) LoadSavedFile(s_undoStack.Redo());
 
                     DesignModified = !s_undoStack.CurrentStateIsSaved;
 
@@ -894,8 +896,9 @@ namespace MosaicDesigner
                     UpdateRotatorIndicators(true);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorReport.ReportException(ex, "DoUndo");
             }
         }
 
@@ -906,7 +909,8 @@ namespace MosaicDesigner
                 if (CanRedo)
                 {
                     FileInfo postFileInfo = s_undoStack.Redo();
-                    LoadSavedFile(postFileInfo);
+                    // A snapshot that fails to load sends the stack back to the state it left.
+                    if (!LoadSavedFile(postFileInfo)) LoadSavedFile(s_undoStack.Undo());
 
                     DesignModified = !s_undoStack.CurrentStateIsSaved;
 
@@ -914,8 +918,9 @@ namespace MosaicDesigner
                     UpdateRotatorIndicators(true);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                ErrorReport.ReportException(ex, "DoRedo");
             }
         }
 

@@ -233,6 +233,8 @@ namespace MosaicDesigner
         }
         private void UpdateContentResolutionCombo()
         {
+            // A caller's guard, such as UpdateControls', stays raised when this returns.
+            bool bWasGuarded = s_bGuard;
             try {
                 //
                 // If the value exists anywhere just set it.
@@ -250,7 +252,7 @@ namespace MosaicDesigner
                 }
                 cboContentRes.Text = pxlRes;
             } catch { } finally {
-                s_bGuard = false;
+                s_bGuard = bWasGuarded;
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Planar;
 using Xunit;
@@ -27,6 +28,23 @@ namespace MosaicDesigner.Tests
                 b.GroupID = c.GroupID = 42;
                 d.Design.m_Content.ChangeResolution(2880, 2880);
                 d.Design.m_Content.IncrementRotation(10, new PointF(0, 0));
+
+                // A save that fails tells the user, and the design stays modified.
+                bool bTold = false;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Text == "Unable to Save");
+                    if (box == null) return;
+                    timer.Stop();
+                    bTold = true;
+                    box.Close();
+                };
+                timer.Start();
+                Assert.False(d.Call("SaveMOX", new FileInfo(Designer.Temp("no-such-folder/wall.mox"))) is bool failed && failed);
+                Assert.True(bTold);
+                Assert.True(d.Get<bool>("DesignModified"));
+
                 Assert.True(d.Call("SaveMOX", new FileInfo(path)) is bool ok && ok);
                 Assert.DoesNotContain("***", d.Form.Text);
             }

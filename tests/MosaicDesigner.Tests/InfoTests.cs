@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using MosaicDesigner.Properties;
 using Planar;
@@ -44,6 +45,11 @@ namespace MosaicDesigner.Tests
                 Assert.True(info.lblInchesError.Visible);
                 d.Call("tsbInfo_Click", null, EventArgs.Empty);
                 Assert.False(info.Visible);
+
+                // The end of the Windows session closes the window; a user's close only hides it.
+                FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.WindowsShutDown, false);
+                typeof(Form).GetMethod("OnFormClosing", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(info, new object[] { closing });
+                Assert.False(closing.Cancel);
             }
         }
 

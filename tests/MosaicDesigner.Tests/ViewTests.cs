@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Planar;
 using Xunit;
@@ -49,6 +51,17 @@ namespace MosaicDesigner.Tests
                 Assert.True(d.Control<CheckBox>("chkTileBackground").Checked);
                 d.Call("btnRemoveBg_Click", null, EventArgs.Empty);
                 Assert.Null(d.Design.BgImage);
+
+                // Zoomed out, a tiled image that shrinks below a pixel is left out and painting ends.
+                using (Bitmap bmp = new Bitmap(2, 2)) bmp.Save(png, ImageFormat.Png);
+                d.Call("LoadBgImage", png, true);
+                d.Control<NumericUpDown>("nudViewScale").Value = 20m;
+                MethodInfo paint = typeof(frmMosaicDesigner).GetMethod("PaintBackground", BindingFlags.Instance | BindingFlags.NonPublic);
+                using (Bitmap canvas = new Bitmap(400, 300))
+                using (Graphics g = Graphics.FromImage(canvas))
+                {
+                    Assert.True(Task.Run(() => paint.Invoke(d.Form, new object[] { g })).Wait(5000));
+                }
             }
         }
 
