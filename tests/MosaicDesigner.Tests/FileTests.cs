@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Linq;
 using System.Windows.Forms;
 using Planar;
 using Xunit;
@@ -31,16 +30,7 @@ namespace MosaicDesigner.Tests
 
                 // A save that fails tells the user, and the design stays modified.
                 bool bTold = false;
-                Timer timer = new Timer { Interval = 200 };
-                timer.Tick += (s, e) =>
-                {
-                    Form box = Application.OpenForms.OfType<Form>().FirstOrDefault(f => f.Text == "Unable to Save");
-                    if (box == null) return;
-                    timer.Stop();
-                    bTold = true;
-                    box.Close();
-                };
-                timer.Start();
+                Designer.WhenShown(f => f.Text == "Unable to Save", box => { bTold = true; box.Close(); });
                 Assert.False(d.Call("SaveMOX", new FileInfo(Designer.Temp("no-such-folder/wall.mox"))) is bool failed && failed);
                 Assert.True(bTold);
                 Assert.True(d.Get<bool>("DesignModified"));

@@ -144,6 +144,20 @@ namespace MosaicDesigner.Tests
             typeof(Control).GetMethod("WndProc", All).Invoke(c, new object[] { m });
         }
 
+        /// <summary>Works the first open form that fits, once a modal call started after this shows it.</summary>
+        public static void WhenShown(Func<Form, bool> fits, Action<Form> act)
+        {
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form shown = Application.OpenForms.OfType<Form>().FirstOrDefault(fits);
+                if (shown == null) return;
+                timer.Stop();
+                act(shown);
+            };
+            timer.Start();
+        }
+
         public static string Temp(string name)
         {
             return Path.Combine(TempDir, name);

@@ -56,15 +56,7 @@ namespace MosaicDesigner.Tests
         /// <summary>Presses Options, then lets the action work the modal dialog once it shows.</summary>
         private static void RunOptions(Designer d, Action<frmOptions> act)
         {
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                frmOptions dlg = Application.OpenForms.OfType<frmOptions>().FirstOrDefault();
-                if (dlg == null) return;
-                timer.Stop();
-                act(dlg);
-            };
-            timer.Start();
+            Designer.WhenShown(f => f is frmOptions, f => act((frmOptions)f));
             d.Call("tsbOptions_Click", null, EventArgs.Empty);
         }
 
