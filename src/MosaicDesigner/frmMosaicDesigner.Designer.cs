@@ -872,7 +872,7 @@ namespace MosaicDesigner
             // pictLogo
             // 
             this.pictLogo.BackColor = System.Drawing.Color.White;
-            this.pictLogo.BackgroundImage = My.Resources.Resources.Mosaic_Logo_Final_Solid_RGB;
+            this.pictLogo.BackgroundImage = Properties.Resources.Mosaic_Logo_Final_Solid_RGB;
             this.pictLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
             this.pictLogo.Cursor = System.Windows.Forms.Cursors.Hand;
             this.pictLogo.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -1016,7 +1016,7 @@ namespace MosaicDesigner
             // 
             // tsbNew
             // 
-            this.tsbNew.Image = My.Resources.Resources.Mosaic_file_new;
+            this.tsbNew.Image = Properties.Resources.Mosaic_file_new;
             this.tsbNew.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbNew.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbNew.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1028,7 +1028,7 @@ namespace MosaicDesigner
             // 
             // tsbOpen
             // 
-            this.tsbOpen.Image = My.Resources.Resources.Mosaic_file_open;
+            this.tsbOpen.Image = Properties.Resources.Mosaic_file_open;
             this.tsbOpen.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbOpen.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbOpen.Name = "tsbOpen";
@@ -1039,7 +1039,7 @@ namespace MosaicDesigner
             // 
             // tsbSave
             // 
-            this.tsbSave.Image = My.Resources.Resources.Mosaic_file_save;
+            this.tsbSave.Image = Properties.Resources.Mosaic_file_save;
             this.tsbSave.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbSave.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbSave.Name = "tsbSave";
@@ -1050,7 +1050,7 @@ namespace MosaicDesigner
             // 
             // tsbSaveAs
             // 
-            this.tsbSaveAs.Image = My.Resources.Resources.Mosaic_file_save_as;
+            this.tsbSaveAs.Image = Properties.Resources.Mosaic_file_save_as;
             this.tsbSaveAs.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbSaveAs.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbSaveAs.Name = "tsbSaveAs";
@@ -1061,7 +1061,7 @@ namespace MosaicDesigner
             // 
             // tsbRevert
             // 
-            this.tsbRevert.Image = My.Resources.Resources.Mosaic_file_revert;
+            this.tsbRevert.Image = Properties.Resources.Mosaic_file_revert;
             this.tsbRevert.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbRevert.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbRevert.Name = "tsbRevert";
@@ -1079,7 +1079,7 @@ namespace MosaicDesigner
             // tsbHelp
             // 
             this.tsbHelp.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            this.tsbHelp.Image = My.Resources.Resources.Mosaic_help;
+            this.tsbHelp.Image = Properties.Resources.Mosaic_help;
             this.tsbHelp.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbHelp.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbHelp.Name = "tsbHelp";
@@ -1091,7 +1091,7 @@ namespace MosaicDesigner
             // tsbEditTilesTool
             // 
             this.tsbEditTilesTool.CheckOnClick = true;
-            this.tsbEditTilesTool.Image = My.Resources.Resources.Mosaic_mode_edit_tiles;
+            this.tsbEditTilesTool.Image = Properties.Resources.Mosaic_mode_edit_tiles;
             this.tsbEditTilesTool.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbEditTilesTool.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbEditTilesTool.Name = "tsbEditTilesTool";
@@ -1104,7 +1104,7 @@ namespace MosaicDesigner
             // tsbWorkspace
             // 
             this.tsbWorkspace.CheckOnClick = true;
-            this.tsbWorkspace.Image = My.Resources.Resources.Mosaic_mode_workspace;
+            this.tsbWorkspace.Image = Properties.Resources.Mosaic_mode_workspace;
             this.tsbWorkspace.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbWorkspace.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbWorkspace.Name = "tsbWorkspace";
@@ -1117,7 +1117,7 @@ namespace MosaicDesigner
             // tsbContent
             // 
             this.tsbContent.CheckOnClick = true;
-            this.tsbContent.Image = My.Resources.Resources.Mosaic_mode_content;
+            this.tsbContent.Image = Properties.Resources.Mosaic_mode_content;
             this.tsbContent.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbContent.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbContent.Name = "tsbContent";
@@ -1130,7 +1130,7 @@ namespace MosaicDesigner
             // tsbView
             // 
             this.tsbView.CheckOnClick = true;
-            this.tsbView.Image = My.Resources.Resources.Mosaic_mode_view;
+            this.tsbView.Image = Properties.Resources.Mosaic_mode_view;
             this.tsbView.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbView.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbView.Name = "tsbView";
@@ -1143,7 +1143,7 @@ namespace MosaicDesigner
             // tsbProgramTiles
             // 
             this.tsbProgramTiles.CheckOnClick = true;
-            this.tsbProgramTiles.Image = My.Resources.Resources.Mosaic_mode_program_tiles;
+            this.tsbProgramTiles.Image = Properties.Resources.Mosaic_mode_program_tiles;
             this.tsbProgramTiles.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbProgramTiles.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbProgramTiles.Name = "tsbProgramTiles";
@@ -1160,7 +1160,7 @@ namespace MosaicDesigner
             // 
             // tsbUndo
             // 
-            this.tsbUndo.Image = My.Resources.Resources.Mosaic_arrow_undo;
+            this.tsbUndo.Image = Properties.Resources.Mosaic_arrow_undo;
             this.tsbUndo.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbUndo.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbUndo.Name = "tsbUndo";
@@ -1171,7 +1171,7 @@ namespace MosaicDesigner
             // 
             // tsbRedo
             // 
-            this.tsbRedo.Image = My.Resources.Resources.Mosaic_arrow_redo;
+            this.tsbRedo.Image = Properties.Resources.Mosaic_arrow_redo;
             this.tsbRedo.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbRedo.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbRedo.Name = "tsbRedo";
@@ -1187,7 +1187,7 @@ namespace MosaicDesigner
             // 
             // tsbSelectAll
             // 
-            this.tsbSelectAll.Image = My.Resources.Resources.Mosaic_select_all;
+            this.tsbSelectAll.Image = Properties.Resources.Mosaic_select_all;
             this.tsbSelectAll.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbSelectAll.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbSelectAll.Name = "tsbSelectAll";
@@ -1199,7 +1199,7 @@ namespace MosaicDesigner
             // 
             // tsbSelectNone
             // 
-            this.tsbSelectNone.Image = My.Resources.Resources.Mosaic_select_none;
+            this.tsbSelectNone.Image = Properties.Resources.Mosaic_select_none;
             this.tsbSelectNone.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbSelectNone.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbSelectNone.Name = "tsbSelectNone";
@@ -1217,7 +1217,7 @@ namespace MosaicDesigner
             // tsbOptions
             // 
             this.tsbOptions.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
-            this.tsbOptions.Image = My.Resources.Resources.Mosaic_options;
+            this.tsbOptions.Image = Properties.Resources.Mosaic_options;
             this.tsbOptions.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbOptions.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbOptions.Name = "tsbOptions";
@@ -1230,7 +1230,7 @@ namespace MosaicDesigner
             // 
             this.tsbInfo.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
             this.tsbInfo.CheckOnClick = true;
-            this.tsbInfo.Image = My.Resources.Resources.Mosaic_info;
+            this.tsbInfo.Image = Properties.Resources.Mosaic_info;
             this.tsbInfo.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbInfo.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbInfo.Name = "tsbInfo";
@@ -1254,7 +1254,7 @@ namespace MosaicDesigner
             // 
             // tsbWorkspaceFitTiles
             // 
-            this.tsbWorkspaceFitTiles.Image = My.Resources.Resources.Mosaic_workspace_fit_to_tiles;
+            this.tsbWorkspaceFitTiles.Image = Properties.Resources.Mosaic_workspace_fit_to_tiles;
             this.tsbWorkspaceFitTiles.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbWorkspaceFitTiles.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbWorkspaceFitTiles.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1284,7 +1284,7 @@ namespace MosaicDesigner
             // 
             // tsbContentFitTiles
             // 
-            this.tsbContentFitTiles.Image = My.Resources.Resources.Mosaic_content_fit_to_tiles;
+            this.tsbContentFitTiles.Image = Properties.Resources.Mosaic_content_fit_to_tiles;
             this.tsbContentFitTiles.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbContentFitTiles.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbContentFitTiles.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1297,7 +1297,7 @@ namespace MosaicDesigner
             // 
             // tsbContentFitToWorkspace
             // 
-            this.tsbContentFitToWorkspace.Image = My.Resources.Resources.Mosaic_content_fit_to_workspace;
+            this.tsbContentFitToWorkspace.Image = Properties.Resources.Mosaic_content_fit_to_workspace;
             this.tsbContentFitToWorkspace.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbContentFitToWorkspace.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbContentFitToWorkspace.Name = "tsbContentFitToWorkspace";
@@ -1309,7 +1309,7 @@ namespace MosaicDesigner
             // 
             // tsbFitContentInWorkspace
             // 
-            this.tsbFitContentInWorkspace.Image = My.Resources.Resources.Mosaic_content_fit_in_workspace;
+            this.tsbFitContentInWorkspace.Image = Properties.Resources.Mosaic_content_fit_in_workspace;
             this.tsbFitContentInWorkspace.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbFitContentInWorkspace.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbFitContentInWorkspace.Name = "tsbFitContentInWorkspace";
@@ -1321,7 +1321,7 @@ namespace MosaicDesigner
             // 
             // tsbContentInflate
             // 
-            this.tsbContentInflate.Image = My.Resources.Resources.Mosaic_content_inflate;
+            this.tsbContentInflate.Image = Properties.Resources.Mosaic_content_inflate;
             this.tsbContentInflate.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbContentInflate.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbContentInflate.Name = "tsbContentInflate";
@@ -1332,7 +1332,7 @@ namespace MosaicDesigner
             // 
             // tsbContentDeflate
             // 
-            this.tsbContentDeflate.Image = My.Resources.Resources.Mosaic_content_deflate;
+            this.tsbContentDeflate.Image = Properties.Resources.Mosaic_content_deflate;
             this.tsbContentDeflate.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbContentDeflate.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbContentDeflate.Name = "tsbContentDeflate";
@@ -1343,7 +1343,7 @@ namespace MosaicDesigner
             // 
             // tsbExportMask
             // 
-            this.tsbExportMask.Image = My.Resources.Resources.Mosaic_mask_export;
+            this.tsbExportMask.Image = Properties.Resources.Mosaic_mask_export;
             this.tsbExportMask.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbExportMask.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbExportMask.Name = "tsbExportMask";
@@ -1387,7 +1387,7 @@ namespace MosaicDesigner
             // 
             // tsbEditCut
             // 
-            this.tsbEditCut.Image = My.Resources.Resources.Mosaic_edit_cut;
+            this.tsbEditCut.Image = Properties.Resources.Mosaic_edit_cut;
             this.tsbEditCut.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbEditCut.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbEditCut.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1400,7 +1400,7 @@ namespace MosaicDesigner
             // 
             // tsbEditCopy
             // 
-            this.tsbEditCopy.Image = My.Resources.Resources.Mosaic_edit_copy;
+            this.tsbEditCopy.Image = Properties.Resources.Mosaic_edit_copy;
             this.tsbEditCopy.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbEditCopy.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbEditCopy.Name = "tsbEditCopy";
@@ -1412,7 +1412,7 @@ namespace MosaicDesigner
             // 
             // tsbEditPaste
             // 
-            this.tsbEditPaste.Image = My.Resources.Resources.Mosaic_edit_paste;
+            this.tsbEditPaste.Image = Properties.Resources.Mosaic_edit_paste;
             this.tsbEditPaste.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbEditPaste.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbEditPaste.Name = "tsbEditPaste";
@@ -1424,7 +1424,7 @@ namespace MosaicDesigner
             // 
             // tsbEditDuplicate
             // 
-            this.tsbEditDuplicate.Image = My.Resources.Resources.Mosaic_duplicate;
+            this.tsbEditDuplicate.Image = Properties.Resources.Mosaic_duplicate;
             this.tsbEditDuplicate.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbEditDuplicate.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbEditDuplicate.Name = "tsbEditDuplicate";
@@ -1436,7 +1436,7 @@ namespace MosaicDesigner
             // 
             // tsbEditDelete
             // 
-            this.tsbEditDelete.Image = My.Resources.Resources.Mosaic_delete;
+            this.tsbEditDelete.Image = Properties.Resources.Mosaic_delete;
             this.tsbEditDelete.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbEditDelete.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbEditDelete.Name = "tsbEditDelete";
@@ -1453,7 +1453,7 @@ namespace MosaicDesigner
             // 
             // tsbEditCenterInWorkspace
             // 
-            this.tsbEditCenterInWorkspace.Image = My.Resources.Resources.Mosaic_center_in_workspace;
+            this.tsbEditCenterInWorkspace.Image = Properties.Resources.Mosaic_center_in_workspace;
             this.tsbEditCenterInWorkspace.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbEditCenterInWorkspace.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbEditCenterInWorkspace.Name = "tsbEditCenterInWorkspace";
@@ -1465,7 +1465,7 @@ namespace MosaicDesigner
             // 
             // tsbBringToFront
             // 
-            this.tsbBringToFront.Image = My.Resources.Resources.Mosaic_zorder_to_front;
+            this.tsbBringToFront.Image = Properties.Resources.Mosaic_zorder_to_front;
             this.tsbBringToFront.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbBringToFront.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbBringToFront.Name = "tsbBringToFront";
@@ -1477,7 +1477,7 @@ namespace MosaicDesigner
             // 
             // tsbSendToBack
             // 
-            this.tsbSendToBack.Image = My.Resources.Resources.Mosaic_zorder_to_back;
+            this.tsbSendToBack.Image = Properties.Resources.Mosaic_zorder_to_back;
             this.tsbSendToBack.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbSendToBack.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbSendToBack.Name = "tsbSendToBack";
@@ -1489,7 +1489,7 @@ namespace MosaicDesigner
             // 
             // tsbGroup
             // 
-            this.tsbGroup.Image = My.Resources.Resources.Mosaic_group_group;
+            this.tsbGroup.Image = Properties.Resources.Mosaic_group_group;
             this.tsbGroup.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbGroup.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbGroup.Name = "tsbGroup";
@@ -1501,7 +1501,7 @@ namespace MosaicDesigner
             // 
             // tsbUngroup
             // 
-            this.tsbUngroup.Image = My.Resources.Resources.Mosaic_group_ungroup;
+            this.tsbUngroup.Image = Properties.Resources.Mosaic_group_ungroup;
             this.tsbUngroup.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbUngroup.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbUngroup.Name = "tsbUngroup";
@@ -1518,7 +1518,7 @@ namespace MosaicDesigner
             // 
             // tsbAlignEqualHoriz
             // 
-            this.tsbAlignEqualHoriz.Image = My.Resources.Resources.Mosaic_align_equal_horiz;
+            this.tsbAlignEqualHoriz.Image = Properties.Resources.Mosaic_align_equal_horiz;
             this.tsbAlignEqualHoriz.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbAlignEqualHoriz.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAlignEqualHoriz.Name = "tsbAlignEqualHoriz";
@@ -1530,7 +1530,7 @@ namespace MosaicDesigner
             // 
             // tsbAlignLeft
             // 
-            this.tsbAlignLeft.Image = My.Resources.Resources.Mosaic_align_left;
+            this.tsbAlignLeft.Image = Properties.Resources.Mosaic_align_left;
             this.tsbAlignLeft.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbAlignLeft.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAlignLeft.Name = "tsbAlignLeft";
@@ -1542,7 +1542,7 @@ namespace MosaicDesigner
             // 
             // tsbAlignCenter
             // 
-            this.tsbAlignCenter.Image = My.Resources.Resources.Mosaic_align_center;
+            this.tsbAlignCenter.Image = Properties.Resources.Mosaic_align_center;
             this.tsbAlignCenter.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbAlignCenter.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAlignCenter.Name = "tsbAlignCenter";
@@ -1554,7 +1554,7 @@ namespace MosaicDesigner
             // 
             // tsbAlignRight
             // 
-            this.tsbAlignRight.Image = My.Resources.Resources.Mosaic_align_right;
+            this.tsbAlignRight.Image = Properties.Resources.Mosaic_align_right;
             this.tsbAlignRight.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbAlignRight.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAlignRight.Name = "tsbAlignRight";
@@ -1571,7 +1571,7 @@ namespace MosaicDesigner
             // 
             // tsbAlignEqualVert
             // 
-            this.tsbAlignEqualVert.Image = My.Resources.Resources.Mosaic_align_equal_vert;
+            this.tsbAlignEqualVert.Image = Properties.Resources.Mosaic_align_equal_vert;
             this.tsbAlignEqualVert.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbAlignEqualVert.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAlignEqualVert.Name = "tsbAlignEqualVert";
@@ -1583,7 +1583,7 @@ namespace MosaicDesigner
             // 
             // tsbAlignTop
             // 
-            this.tsbAlignTop.Image = My.Resources.Resources.Mosaic_align_top;
+            this.tsbAlignTop.Image = Properties.Resources.Mosaic_align_top;
             this.tsbAlignTop.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbAlignTop.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAlignTop.Name = "tsbAlignTop";
@@ -1595,7 +1595,7 @@ namespace MosaicDesigner
             // 
             // tsbAlignMiddle
             // 
-            this.tsbAlignMiddle.Image = My.Resources.Resources.Mosaic_align_mid;
+            this.tsbAlignMiddle.Image = Properties.Resources.Mosaic_align_mid;
             this.tsbAlignMiddle.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbAlignMiddle.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAlignMiddle.Name = "tsbAlignMiddle";
@@ -1607,7 +1607,7 @@ namespace MosaicDesigner
             // 
             // tsbAlignBottom
             // 
-            this.tsbAlignBottom.Image = My.Resources.Resources.Mosaic_align_bot;
+            this.tsbAlignBottom.Image = Properties.Resources.Mosaic_align_bot;
             this.tsbAlignBottom.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbAlignBottom.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbAlignBottom.Name = "tsbAlignBottom";
@@ -1638,7 +1638,7 @@ namespace MosaicDesigner
             // 
             // tsbViewCenter
             // 
-            this.tsbViewCenter.Image = My.Resources.Resources.Mosaic_view_center;
+            this.tsbViewCenter.Image = Properties.Resources.Mosaic_view_center;
             this.tsbViewCenter.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbViewCenter.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbViewCenter.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1651,7 +1651,7 @@ namespace MosaicDesigner
             // 
             // tsbViewCenterSelection
             // 
-            this.tsbViewCenterSelection.Image = My.Resources.Resources.Mosaic_view_center_selection;
+            this.tsbViewCenterSelection.Image = Properties.Resources.Mosaic_view_center_selection;
             this.tsbViewCenterSelection.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbViewCenterSelection.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbViewCenterSelection.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1664,7 +1664,7 @@ namespace MosaicDesigner
             // 
             // tsbViewZoomIn
             // 
-            this.tsbViewZoomIn.Image = My.Resources.Resources.Mosaic_zoom_in;
+            this.tsbViewZoomIn.Image = Properties.Resources.Mosaic_zoom_in;
             this.tsbViewZoomIn.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbViewZoomIn.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbViewZoomIn.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1677,7 +1677,7 @@ namespace MosaicDesigner
             // 
             // tsbViewZoomOut
             // 
-            this.tsbViewZoomOut.Image = My.Resources.Resources.Mosaic_zoom_out;
+            this.tsbViewZoomOut.Image = Properties.Resources.Mosaic_zoom_out;
             this.tsbViewZoomOut.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbViewZoomOut.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbViewZoomOut.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1695,7 +1695,7 @@ namespace MosaicDesigner
             // 
             // tsbViewPreview
             // 
-            this.tsbViewPreview.Image = My.Resources.Resources.Mosaic_preview_window;
+            this.tsbViewPreview.Image = Properties.Resources.Mosaic_preview_window;
             this.tsbViewPreview.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbViewPreview.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbViewPreview.Name = "tsbViewPreview";
@@ -1707,7 +1707,7 @@ namespace MosaicDesigner
             // 
             // tsbViewFullscreen
             // 
-            this.tsbViewFullscreen.Image = My.Resources.Resources.Mosaic_preview_fullscreen;
+            this.tsbViewFullscreen.Image = Properties.Resources.Mosaic_preview_fullscreen;
             this.tsbViewFullscreen.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbViewFullscreen.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbViewFullscreen.Name = "tsbViewFullscreen";
@@ -1719,7 +1719,7 @@ namespace MosaicDesigner
             // 
             // tsbViewLiveMask
             // 
-            this.tsbViewLiveMask.Image = My.Resources.Resources.Mosaic_live_mask;
+            this.tsbViewLiveMask.Image = Properties.Resources.Mosaic_live_mask;
             this.tsbViewLiveMask.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbViewLiveMask.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbViewLiveMask.Name = "tsbViewLiveMask";
@@ -1747,7 +1747,7 @@ namespace MosaicDesigner
             // 
             // tsbProgramSetup
             // 
-            this.tsbProgramSetup.Image = My.Resources.Resources.Mosaic_program_setup_tile;
+            this.tsbProgramSetup.Image = Properties.Resources.Mosaic_program_setup_tile;
             this.tsbProgramSetup.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbProgramSetup.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbProgramSetup.Margin = new System.Windows.Forms.Padding(8, 1, 0, 2);
@@ -1759,7 +1759,7 @@ namespace MosaicDesigner
             // 
             // tsbProgramSetPTZ
             // 
-            this.tsbProgramSetPTZ.Image = My.Resources.Resources.Mosaic_program_set_PTZ;
+            this.tsbProgramSetPTZ.Image = Properties.Resources.Mosaic_program_set_PTZ;
             this.tsbProgramSetPTZ.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbProgramSetPTZ.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbProgramSetPTZ.Name = "tsbProgramSetPTZ";
@@ -1770,7 +1770,7 @@ namespace MosaicDesigner
             // 
             // tsbProgramClearPTZ
             // 
-            this.tsbProgramClearPTZ.Image = My.Resources.Resources.Mosaic_program_clear_PTZ;
+            this.tsbProgramClearPTZ.Image = Properties.Resources.Mosaic_program_clear_PTZ;
             this.tsbProgramClearPTZ.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbProgramClearPTZ.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbProgramClearPTZ.Name = "tsbProgramClearPTZ";
@@ -1781,7 +1781,7 @@ namespace MosaicDesigner
             // 
             // tsbProgramAutoID
             // 
-            this.tsbProgramAutoID.Image = My.Resources.Resources.Mosaic_program_auto_ID;
+            this.tsbProgramAutoID.Image = Properties.Resources.Mosaic_program_auto_ID;
             this.tsbProgramAutoID.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbProgramAutoID.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbProgramAutoID.Name = "tsbProgramAutoID";
@@ -1793,7 +1793,7 @@ namespace MosaicDesigner
             // 
             // tsbProgramShowID
             // 
-            this.tsbProgramShowID.Image = My.Resources.Resources.Mosaic_program_show_ID;
+            this.tsbProgramShowID.Image = Properties.Resources.Mosaic_program_show_ID;
             this.tsbProgramShowID.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.tsbProgramShowID.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.tsbProgramShowID.Name = "tsbProgramShowID";

@@ -1,4 +1,4 @@
-namespace My.Resources
+namespace MosaicDesigner.Properties
 {
 
     /// <summary>
