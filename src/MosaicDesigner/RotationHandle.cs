@@ -4,7 +4,6 @@ namespace MosaicDesigner
     using System.Drawing.Drawing2D;
     using System.Windows.Forms;
     using Planar;
-    using Planar.Mosaic;
     using System.Drawing.Imaging;
 
     /// <summary>

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Planar;
-using Planar.MosaicLibrary;
-using Planar.PlanarLibrary;
 
 namespace MosaicDesigner
 {
@@ -219,7 +217,7 @@ namespace MosaicDesigner
       currGridMark.Y = (float)this.MyView.MmToPixelsWorkY(mmWorkY, 0);
 
       // set up draw location and new tile.
-      if (this.DragState == DragType.MoveSelectedTiles)
+      if (this.DragState == DragType.MoveTile)
       {
         // Move the temp tile and temp selection.
         float mmXoffset = mmWorkX - s_tempTile.mmLocation.X;
@@ -518,7 +516,7 @@ namespace MosaicDesigner
             if (this.MyView.Mode == ViewMode.WorkspaceEditor)
             {
               if (this.s_ToolMode == ToolMode.Edit &&
-                  (this.DragState == DragType.MoveSelectedTiles || this.DragState == DragType.None))
+                  (this.DragState == DragType.MoveTile || this.DragState == DragType.None))
               {
                 this.DragSwitchToNextHandle();
                 //suppress - prevent triggering PgDn or PgUp events
@@ -543,18 +541,18 @@ namespace MosaicDesigner
                 {
                   // Escape cancels whichever drag is in progress, with one cancel routine per drag
                   // type. Only when no drag is active does it clear the selection.
-                  if (this.DragState == DragType.ZoomWorkspace)
+                  if (this.DragState == DragType.Zoom)
                     this.DragCancelZoom();
-                  else if (this.DragState == DragType.ClickSelectTiles)
+                  else if (this.DragState == DragType.Select)
                     this.DragCancelSelect();
-                  else if (this.DragState == DragType.MoveSelectedTiles)
+                  else if (this.DragState == DragType.MoveTile)
                     this.DragCancelMoveTile();
-                  else if (this.DragState == DragType.SizeRotateAllTiles)
+                  else if (this.DragState == DragType.RotateSelection)
                     this.DragCancelRotateSelection();
                   else if (
-                    this.DragState == DragType.NudgeContentUpDown
-                    || this.DragState == DragType.NudgeContentLeftRight
-                    || this.DragState == DragType.OpacityChange
+                    this.DragState == DragType.SizeContent
+                    || this.DragState == DragType.MoveContent
+                    || this.DragState == DragType.RotateContent
                     )
                     this.DragCancelContent();
                 }

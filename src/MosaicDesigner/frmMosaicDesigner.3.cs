@@ -248,9 +248,9 @@ namespace MosaicDesigner
                 // tiles as they are.
                 foreach (Tile tile in Tiles)
                 {
-                    if (tile.Anchor != RectAnchor.Free)
+                    if (tile.Anchor != RectAnchor.None)
                     {
-                        tile.Anchor = RectAnchor.Free;
+                        tile.Anchor = RectAnchor.None;
                         break;
                     }
                 }
@@ -505,7 +505,7 @@ namespace MosaicDesigner
             // centre the view after loading.
             if (bResetView) CenterViewOnWorkspace(0.03f);
 
-            DragState = DragType.none;
+            DragState = DragType.None;
             s_dragKeyTile = null;
             s_tempSelection.Clear();
             TempTileSetNotValid();
@@ -589,7 +589,7 @@ namespace MosaicDesigner
             // Mouse events are ignored for 1000 ms. Any drag in progress is cancelled at once.
             tmrIgnoreMouse.Interval = 1000;
             tmrIgnoreMouse.Enabled = true;
-            m_dragState = DragType.none;
+            m_dragState = DragType.None;
         }
 
         private bool IgnoreMouseEvents
@@ -601,7 +601,7 @@ namespace MosaicDesigner
         {
             // One-shot: the first tick turns the timer off, which ends IgnoreMouseEvents.
             tmrIgnoreMouse.Enabled = false;
-            m_dragState = DragType.none;
+            m_dragState = DragType.None;
         }
 
         private bool DoSaveDesign()
@@ -1252,7 +1252,7 @@ namespace MosaicDesigner
         private void DoRotateMinus()
         {
             // Rotation works only in the workspace view. In other modes the buttons do nothing.
-            if (MyView.Mode == ViewMode.Workspace)
+            if (MyView.Mode == ViewMode.WorkspaceEditor)
             {
                 if (s_ToolMode == ToolMode.Content)
                 {
@@ -1272,7 +1272,7 @@ namespace MosaicDesigner
         // Rotates the content in content mode, otherwise the selection in edit or program mode.
         private void DoRotatePlus()
         {
-            if (MyView.Mode == ViewMode.Workspace)
+            if (MyView.Mode == ViewMode.WorkspaceEditor)
             {
                 if (s_ToolMode == ToolMode.Content)
                 {
@@ -1293,11 +1293,11 @@ namespace MosaicDesigner
         {
             try
             {
-                // Closing from Mask or Preview only switches back to Workspace and cancels the
-                // close. A second close then goes through the save check.
-                if ((s_View.Mode == ViewMode.Mask) | (s_View.Mode == ViewMode.Preview))
+                // Closing from fullscreen or the preview only switches back to the editor and
+                // cancels the close. A second close then goes through the save check.
+                if ((s_View.Mode == ViewMode.Fullscreen) | (s_View.Mode == ViewMode.WorkspacePreview))
                 {
-                    DoSwitchView(ViewMode.Workspace);
+                    DoSwitchView(ViewMode.WorkspaceEditor);
                     e.Cancel = true;    // Do not want to exit program during a mode switch. 
                 }
                 else if (CheckSaveChangesOrCancel())

@@ -192,11 +192,11 @@ namespace MosaicDesigner
         private void GetViewportSizePx(out SizeF viewportSizePx)
         {
             viewportSizePx = new SizeF();
-            // The viewport excludes the ruler offsets. Scrollbars are subtracted only in windowed
-            // mode, where they are shown.
+            // The viewport excludes the ruler offsets. Scrollbars are subtracted only in the
+            // editor, where they are shown.
             viewportSizePx.Width = ClientRectangle.Width - MyView.ClientOffsetPxX;
             viewportSizePx.Height = ClientRectangle.Height - MyView.ClientOffsetPxY;
-            if (MyView.Mode == ViewMode.Windowed)
+            if (MyView.Mode == ViewMode.WorkspaceEditor)
             {
                 viewportSizePx.Width -= scrollV.Width;
                 viewportSizePx.Height -= scrollH.Height;
@@ -204,7 +204,7 @@ namespace MosaicDesigner
         }
 
         /// <summary>
-        /// Points in the ruler strip, or over the windowed-mode scrollbars, count as outside the
+        /// Points in the ruler strip, or over the editor's scrollbars, count as outside the
         /// viewport. The right and bottom edges count as inside.
         /// </summary>
         private bool ViewportContains(Point pt)
@@ -215,7 +215,7 @@ namespace MosaicDesigner
             {
                 int iRight = ClientRectangle.Right;
                 int iBottom = ClientRectangle.Bottom;
-                if (MyView.Mode == ViewMode.Windowed)
+                if (MyView.Mode == ViewMode.WorkspaceEditor)
                 {
                     iRight -= scrollV.Width;
                     iBottom -= scrollH.Height;

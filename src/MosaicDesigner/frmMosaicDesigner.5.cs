@@ -9,7 +9,6 @@ using System.IO.Ports;
 using System.Data;
 using System.Linq;
 using System.Text;
-using Planar.MosaicDisplay;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 
@@ -23,7 +22,7 @@ namespace MosaicDesigner
                 if (!s_bGuard) {
                     // Only a checked state sets the protocol, but unchecking still notes an
                     // undoable change.
-                    if (optProtocolDHD.Checked) m_Design.m_Protocol = DisplayProtocol.AudioWall;
+                    if (optProtocolDHD.Checked) m_Design.m_Protocol = DisplayProtocol.DHD;
                     NoteUndoableChange();
                 }
             } catch { }
@@ -463,8 +462,8 @@ namespace MosaicDesigner
                     if ((draggedDesign != null) && (draggedDesign.m_Tiles.Count > 0)) {
                         // The preview tile is drawn only in Edit mode, so the view and tool are
                         // switched before checking s_ToolMode.
-                        if (s_View.Mode != ViewMode.TileView || s_ToolMode != ToolMode.Edit) {
-                            DoSwitchView(ViewMode.TileView);
+                        if (s_View.Mode != ViewMode.WorkspaceEditor || s_ToolMode != ToolMode.Edit) {
+                            DoSwitchView(ViewMode.WorkspaceEditor);
                             DoSelectToolMode(ToolMode.Edit);
                         }
                         Tile tile = draggedDesign.FirstTile;

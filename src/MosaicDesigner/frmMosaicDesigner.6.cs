@@ -8,7 +8,6 @@ namespace MosaicDesigner
     using System.Windows.Forms;
     using MosaicDesigner.Properties;
     using Planar;
-    using Planar.Moxel;
 
     public partial class frmMosaicDesigner : Form
     {
@@ -23,7 +22,7 @@ namespace MosaicDesigner
         private double opacityStep = 0.05;
         private double opacityStop = 0.2;
         private ContentProjection s_ContentBeforeDrag = new ContentProjection();
-        private DragType m_dragState = DragType.eNone;
+        private DragType m_dragState = DragType.None;
         private bool s_RotationAnchorIsSet = false;
         private bool s_AnchorIsInOpenArea = false;
         private bool s_bDesignIsUntitled = false;

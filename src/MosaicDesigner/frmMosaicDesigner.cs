@@ -27,15 +27,15 @@ namespace MosaicDesigner {
                 EraseDragHandle();
 
                 switch (MyView.Mode) {
-                    case ViewMode.View:
+                    case ViewMode.WorkspacePreview:
                         if (e.Button == System.Windows.Forms.MouseButtons.Left) {
-                            // In View mode a left drag moves the whole window by the distance from
+                            // In the preview a left drag moves the whole window by the distance from
                             // the press point.
                             Point offset = Point.Subtract(e.Location, new Size(s_ptMouseDown.X, s_ptMouseDown.Y));
                             Location = Point.Add(Location, new Size(offset.X, offset.Y));
                         }
                         break;
-                    case ViewMode.Design:
+                    case ViewMode.WorkspaceEditor:
                         SnapFromMouseLocAndUpdateInfo();
 
                         if (e.Button == System.Windows.Forms.MouseButtons.Left) {
@@ -790,7 +790,7 @@ namespace MosaicDesigner {
         void frmMosaicDesigner_MouseUp(object sender, MouseEventArgs e) {
             try {
                 if (IgnoreMouseEvents)                          return;
-                if (MyView.Mode == ViewMode.Design) {
+                if (MyView.Mode == ViewMode.WorkspaceEditor) {
                     if (DragState == DragType.MoveTile) DragEndMoveTile();
                     else if (DragState == DragType.Zoom) DragEndZoom();
                     else if (DragState == DragType.Select) DragEndSelect();
