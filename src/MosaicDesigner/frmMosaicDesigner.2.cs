@@ -915,7 +915,7 @@ namespace MosaicDesigner
                 if (!bPaintWorkspaceBoundary)
                 {
                   // Paint boundary when resizing auto-workspace
-                  if (s_View.Mode == ViewMode.WorkspaceEditor && (!this.m_Design.AutoWorkspace || this.s_ToolMode == ToolMode.Workspace))
+                  if (MyView.Mode == ViewMode.WorkspaceEditor && (!this.m_Design.AutoWorkspace || this.s_ToolMode == ToolMode.Workspace))
                   {
                     if (this.s_ToolMode != ToolMode.View) bPaintWorkspaceBoundary = true;
                   }

@@ -1295,7 +1295,7 @@ namespace MosaicDesigner
             {
                 // Closing from fullscreen or the preview only switches back to the editor and
                 // cancels the close. A second close then goes through the save check.
-                if ((s_View.Mode == ViewMode.Fullscreen) | (s_View.Mode == ViewMode.WorkspacePreview))
+                if ((MyView.Mode == ViewMode.Fullscreen) | (MyView.Mode == ViewMode.WorkspacePreview))
                 {
                     DoSwitchView(ViewMode.WorkspaceEditor);
                     e.Cancel = true;    // Do not want to exit program during a mode switch. 

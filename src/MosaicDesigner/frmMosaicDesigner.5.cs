@@ -462,7 +462,7 @@ namespace MosaicDesigner
                     if ((draggedDesign != null) && (draggedDesign.m_Tiles.Count > 0)) {
                         // The preview tile is drawn only in Edit mode, so the view and tool are
                         // switched before checking s_ToolMode.
-                        if (s_View.Mode != ViewMode.WorkspaceEditor || s_ToolMode != ToolMode.Edit) {
+                        if (MyView.Mode != ViewMode.WorkspaceEditor || s_ToolMode != ToolMode.Edit) {
                             DoSwitchView(ViewMode.WorkspaceEditor);
                             DoSelectToolMode(ToolMode.Edit);
                         }

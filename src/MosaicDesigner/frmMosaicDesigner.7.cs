@@ -9,8 +9,7 @@ namespace MosaicDesigner
 
     public partial class frmMosaicDesigner : Form
     {
-        // One view, under the two names the files use.
-        private Planar.View s_View = new Planar.View();
+        private readonly Planar.View MyView = new Planar.View();
         private Point s_ptMouseDown;
         private Point s_ptMouseMove;
         private Point s_ptPrevMouseMove;
@@ -48,7 +47,6 @@ namespace MosaicDesigner
         private Point s_ptPaletteDown;
         private bool s_bPaletteDragStarted = false;
 
-        private Planar.View MyView { get { return s_View; } }
         private ContentProjection Content { get { return m_Design.m_Content; } }
         private List<Tile> Tiles { get { return m_Design.m_Tiles; } }
         private float RotationStep { get { return (float)nudRotationStep.Value; } }

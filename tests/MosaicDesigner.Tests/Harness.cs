@@ -59,7 +59,7 @@ namespace MosaicDesigner.Tests
 
         public MosaicDesign Design { get { return Get<MosaicDesign>("m_Design"); } }
         public List<Tile> Tiles { get { return Design.m_Tiles; } }
-        public Planar.View View { get { return Get<Planar.View>("s_View"); } }
+        public Planar.View View { get { return Get<Planar.View>("MyView"); } }
         public T Control<T>(string name) { return Get<T>(name); }
 
         public Point ClientOf(PointF mm)
