@@ -66,7 +66,7 @@ namespace MosaicDesigner
                 }
                 catch (Exception exc)
                 {
-                    ErrorReport.ReportException(exc, "whence");
+                    ErrorReport.ReportException(exc, "Clear");
                 }
             }
             this.iCurrIndex = -1;

@@ -58,7 +58,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "PaintGrid");
             }
         }
         #endregion painting
@@ -93,7 +93,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "UpdateViewScaleControls");
             }
             finally
             {
@@ -116,7 +116,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "nudViewScale_ValueChanged");
             }
         }
         #endregion view zoom logic
@@ -171,7 +171,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "SetNoGrid");
             }
             // Cleared outside the try, so it is reset even when FindStringExact or the selection
             // throws.
@@ -214,7 +214,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "AdjustGrid");
             }
             finally
             {
@@ -235,7 +235,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "cboGrid_SelectedIndexChanged");
             }
         }
 
@@ -261,7 +261,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "btnZeroAnchor_Click");
             }
             InvalidateAll();
         }
@@ -943,7 +943,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "BrowseForImage");
             }
             return "";
         }
@@ -960,7 +960,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "btnBackground_Click");
             }
         }
 
@@ -976,7 +976,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "btnContent_Click");
             }
         }
 
@@ -994,7 +994,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "btnRemoveContent_Click");
             }
         }
 
@@ -1008,7 +1008,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "btnRemoveBg_Click");
             }
         }
 
@@ -1022,7 +1022,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "SetBezelColor");
             }
 
         }
@@ -1036,7 +1036,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "SetBezelColor");
             }
         }
 
@@ -1049,7 +1049,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "btnBezelClear_Click");
             }
         }
 
@@ -1071,7 +1071,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "btnBezel_Click");
             }
         }
 
@@ -1172,7 +1172,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                ErrorReport.ReportException(ex, "whence");
+                ErrorReport.ReportException(ex, "DoSetUserOptions");
             }
         }
 

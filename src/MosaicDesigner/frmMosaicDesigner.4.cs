@@ -34,7 +34,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                Planar.ErrorReport.ReportException(ex, "whence");
+                Planar.ErrorReport.ReportException(ex, "DoSendTilePTZSettings");
             }
         }
 
@@ -350,7 +350,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                Planar.ErrorReport.ReportException(ex, "whence");
+                Planar.ErrorReport.ReportException(ex, "DoZoomOnCurrentViewCenter");
             }
         }
 
@@ -454,7 +454,7 @@ namespace MosaicDesigner
             }
 			catch (Exception ex)
             {
-                Planar.ErrorReport.ReportException(ex, "whence");
+                Planar.ErrorReport.ReportException(ex, "DoScrollV");
             }
         }
 
@@ -483,7 +483,7 @@ namespace MosaicDesigner
             }
 			catch (Exception ex)
             {
-                Planar.ErrorReport.ReportException(ex, "whence");
+                Planar.ErrorReport.ReportException(ex, "DoScrollH");
             }
         }
 
@@ -578,7 +578,7 @@ namespace MosaicDesigner
             }
             catch (Exception ex)
             {
-                Planar.ErrorReport.ReportException(ex, "DoFitContentAroundWorkspace");
+                Planar.ErrorReport.ReportException(ex, "DoFitContentAroundTiles");
             }
         }
 

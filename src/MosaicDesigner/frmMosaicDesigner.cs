@@ -630,7 +630,7 @@ namespace MosaicDesigner {
                 }
             }
             catch (Exception x) {
-                ErrorReport.ReportException(x, "whence");
+                ErrorReport.ReportException(x, "DoGroupGroup");
             }
         }
 
@@ -643,7 +643,7 @@ namespace MosaicDesigner {
                 }
             }
             catch (Exception x) {
-                ErrorReport.ReportException(x, "whence");
+                ErrorReport.ReportException(x, "DoGroupUngroup");
             }
         }
 
@@ -678,7 +678,7 @@ namespace MosaicDesigner {
                 }
             }
             catch (Exception x) {
-                ErrorReport.ReportException(x, "whence");
+                ErrorReport.ReportException(x, "SelectionAddTile");
             }
             return 0;
         }
@@ -694,7 +694,7 @@ namespace MosaicDesigner {
                 }
             }
             catch (Exception x) {
-                ErrorReport.ReportException(x, "whence");
+                ErrorReport.ReportException(x, "SelectionRemoveTile");
             }
             return 0;
         }
