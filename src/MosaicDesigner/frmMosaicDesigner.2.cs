@@ -25,14 +25,14 @@ namespace MosaicDesigner
         // The last sorted entry is excluded. The loop only repositions entries 1 to Count-2, so
         // the first and last groups stay where they are and the inner ones are spread between
         // them.
-        int nGroups = gpsLeftRight.Count - 1;
+        int iLast = gpsLeftRight.Count - 1;
         IList<BoundsRect> gpsList = gpsLeftRight.Values;
         BoundsRect gpRight, gpLeft;
         float mmNewLocX;
 
         // Each group is placed at its left neighbour's right edge plus the gap. The order matters
         // because the neighbour may already have moved in the previous pass.
-        for (int iGps = 1; iGps < nGroups; iGps++)
+        for (int iGps = 1; iGps < iLast; iGps++)
         {
           gpRight = gpsList[iGps];
           gpLeft = gpsList[iGps - 1];

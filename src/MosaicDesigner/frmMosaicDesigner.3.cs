@@ -21,8 +21,8 @@ namespace MosaicDesigner
                     // Right and bottom edges come from the client position plus size. Lines are
                     // drawn only while they stay inside those bounds, so nothing is painted
                     // outside the workspace.
-                    float iWorkspaceBottom = s_workPxClientPos.Y + s_workPxClientSize.Height;
-                    float iWorkspaceRight = s_workPxClientPos.X + s_workPxClientSize.Width;
+                    float pxWorkspaceBottom = s_workPxClientPos.Y + s_workPxClientSize.Height;
+                    float pxWorkspaceRight = s_workPxClientPos.X + s_workPxClientSize.Width;
                     // Grid origin in workspace pixels, mapped to client pixels so the lines follow
                     // pans and zooms.
                     int xOrigin = MyView.PixelsWorkToClientX(s_pxWorkGridOrig.X, 0);
@@ -30,14 +30,14 @@ namespace MosaicDesigner
                     // Lines run right from the grid origin in client pixels. If the increment were
                     // zero the loop would never end, which is why the outer check requires both
                     // increments to be positive.
-                    for (float x = xOrigin; x <= iWorkspaceRight; x += s_gridIncrX)
+                    for (float x = xOrigin; x <= pxWorkspaceRight; x += s_gridIncrX)
                     {
-                        g.DrawLine(PlanarBrand.CoolGreyPen, x, s_workPxClientPos.Y, x, iWorkspaceBottom);
+                        g.DrawLine(PlanarBrand.CoolGreyPen, x, s_workPxClientPos.Y, x, pxWorkspaceBottom);
                     }
 
-                    for (float y = yOrigin; y <= iWorkspaceBottom; y += s_gridIncrY)
+                    for (float y = yOrigin; y <= pxWorkspaceBottom; y += s_gridIncrY)
                     {
-                        g.DrawLine(PlanarBrand.CoolGreyPen, s_workPxClientPos.X, y, iWorkspaceRight, y);
+                        g.DrawLine(PlanarBrand.CoolGreyPen, s_workPxClientPos.X, y, pxWorkspaceRight, y);
                     }
 
                     // Second pass draws the lines left of the origin, so the grid covers the whole
@@ -45,14 +45,14 @@ namespace MosaicDesigner
                     // the origin line from being drawn twice.
                     for (float x = xOrigin - s_gridIncrX; x >= s_workPxClientPos.X; x += -s_gridIncrX)
                     {
-                        g.DrawLine(PlanarBrand.CoolGreyPen, x, s_workPxClientPos.Y, x, iWorkspaceBottom);
+                        g.DrawLine(PlanarBrand.CoolGreyPen, x, s_workPxClientPos.Y, x, pxWorkspaceBottom);
                     }
 
                     // Horizontal lines above the origin, counting back up to the top of the
                     // workspace.
                     for (float y = yOrigin - s_gridIncrY; y >= s_workPxClientPos.Y; y += -s_gridIncrY)
                     {
-                        g.DrawLine(PlanarBrand.CoolGreyPen, s_workPxClientPos.X, y, iWorkspaceRight, y);
+                        g.DrawLine(PlanarBrand.CoolGreyPen, s_workPxClientPos.X, y, pxWorkspaceRight, y);
                     }
                 }
             }

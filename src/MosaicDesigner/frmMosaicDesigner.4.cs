@@ -442,7 +442,7 @@ namespace MosaicDesigner
             {
                 // Both Scroll and ValueChanged land here. The guard skips updates that
                 // UpdateScrollbars causes itself.
-                if (!s_bGuard || s_bOverrideGuard_TODO_DEZ)
+                if (!s_bGuard || s_bOverrideGuard)
                 {
                     int yScroll = scrollV.Value;
                     // The scroll value is in world pixels and becomes the view origin in meters.
@@ -472,7 +472,7 @@ namespace MosaicDesigner
         {
 			try
             {
-                if (!s_bGuard || s_bOverrideGuard_TODO_DEZ)
+                if (!s_bGuard || s_bOverrideGuard)
                 {
                     int xScroll = scrollH.Value;
                     MyView.OriginX = MyView.PixelsToMetersX(xScroll);

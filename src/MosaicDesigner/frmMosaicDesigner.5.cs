@@ -96,17 +96,17 @@ namespace MosaicDesigner
                     string xmlDesign = Clipboard.GetText();
                     MosaicDesign pastedDesign = new MosaicDesign(false, false);
                     if (pastedDesign.LoadXML(xmlDesign)) {
-                        float originalLeftmostXToTops;
-                        float originalTopmostYToTops;
-                        float originalRightmostX;
-                        float originalbottommostY;
+                        float selLeftX;
+                        float selTopY;
+                        float selWidth;
+                        float selHeight;
                         // Bounds must be read here, before DoSelectNone below clears the selection
                         // they come from. A count of zero means nothing is selected.
                         int n = m_Design.SelectionGetBounds(
-                            out originalLeftmostXToTops,
-                            out originalTopmostYToTops,
-                            out originalRightmostX,
-                            out originalbottommostY);
+                            out selLeftX,
+                            out selTopY,
+                            out selWidth,
+                            out selHeight);
                         // With no selection, tiles keep the coordinates stored in the clipboard
                         // XML.
                         if (n == 0) {
@@ -135,14 +135,14 @@ namespace MosaicDesigner
                                 out activeWidthMm,
                                 out activeHeightMm);
                             float activeBottomY = activeTopY + activeHeightMm;
-                            float originalActiveBottomY = activeBottomY + Properties.Settings.Default.ActiveActiveGap;
+                            float newActiveTopY = activeBottomY + Properties.Settings.Default.ActiveActiveGap;
 
                             // Y placement puts the pasted group one ActiveActiveGap below the
                             // active bounds, less the distance from the active top to the
                             // selection's top. Example: activeTopY 100, height 50, gap 10,
                             // selection top 80 gives 150 + 10 - 20 = 140.
-                            float selLeftXToactiveLeftX = activeTopY - originalTopmostYToTops;
-                            float selLeftYToactiveLeftY = originalActiveBottomY - selLeftXToactiveLeftX;
+                            float selTopToActiveTop = activeTopY - selTopY;
+                            float newSelTopY = newActiveTopY - selTopToActiveTop;
 
                             m_Design.DoSelectNone();
 
@@ -152,19 +152,19 @@ namespace MosaicDesigner
                                 SelectionAddTile(tile);
                             }
 
-                            float newPastedOriginalActiveLeftX;
-                            float newPastedOriginalActiveTopY;
+                            float pastedLeftX;
+                            float pastedTopY;
                             // These bounds come from pastedDesign, whose m_Tiles still lists the
                             // pasted tiles after they were added to m_Design.
-                            pastedDesign.TilesGetBounds(out newPastedOriginalActiveLeftX, out newPastedOriginalActiveTopY, 
-                                out float piouWidthMm, out float piouHeightMm, false, false);
+                            pastedDesign.TilesGetBounds(out pastedLeftX, out pastedTopY, 
+                                out float pastedWidthMm, out float pastedHeightMm, false, false);
                             // X offset lines the pasted group's left edge up with the old
                             // selection's left edge. Example: old left 40, pasted left 5 moves
                             // every tile by 35.
-                            float newLeftXtoTile1LeftX = originalLeftmostXToTops - newPastedOriginalActiveLeftX;
-                            float newLeftYtoTile1LeftY = selLeftYToactiveLeftY - newPastedOriginalActiveTopY;
+                            float pasteOffsetX = selLeftX - pastedLeftX;
+                            float pasteOffsetY = newSelTopY - pastedTopY;
                             foreach (Tile tile in pastedDesign.m_Tiles) {
-                                tile.MoveByOffsetMm(newLeftXtoTile1LeftX, newLeftYtoTile1LeftY);
+                                tile.MoveByOffsetMm(pasteOffsetX, pasteOffsetY);
                                 tile.Invalidate();
                             }
                         }
@@ -318,14 +318,14 @@ namespace MosaicDesigner
                     // needs a leading digit, and kx < Length needs a separator.
                     int kx = Utilities.IndexOfFirstNonDecimalDigitChar(contentResStr);
                     if ((kx > 0) && (kx < contentResStr.Length)) {
-                        string wxb = contentResStr.Substring(0, kx);
+                        string sWidth = contentResStr.Substring(0, kx);
                         int jy = Utilities.IndexOfFirstDecimalDigit(contentResStr, kx);
-                        string hxb = contentResStr.Substring(jy);
+                        string sHeight = contentResStr.Substring(jy);
                         // Text that doesn't parse throws, and the empty catch leaves the
                         // resolution unchanged. A parsed pair is applied only if IsValidResolution
                         // accepts it.
-                        int w = Convert.ToInt32(wxb);
-                        int h = Convert.ToInt32(hxb);
+                        int w = Convert.ToInt32(sWidth);
+                        int h = Convert.ToInt32(sHeight);
                         if(ContentProjection.IsValidResolution(w, h)) ChangeContentResolution(w, h);
                     }
                 }

@@ -37,7 +37,7 @@ namespace MosaicDesigner
         private MosaicChain s_Chain = new MosaicChain();
         private bool s_bUseWheelCtrLoc = false;
         private string startupXmlPath = "";
-        private bool s_bOverrideGuard_TODO_DEZ = false;
+        private bool s_bOverrideGuard = false;
         private bool s_bSnapDraw1 = false;
         private bool s_bSnapDraw2 = false;
         private Tile s_LastInfoTile = null;

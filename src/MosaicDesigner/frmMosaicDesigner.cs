@@ -721,8 +721,8 @@ namespace MosaicDesigner {
             s_Rotator.SetVisible(false);
 
             if (s_ToolMode == ToolMode.Edit) {
-                float mmXmin, mmYmin, mmXmax, mmYmax;
-                int count = m_Design.SelectionGetBounds(out mmXmin, out mmYmin, out mmXmax, out mmYmax);
+                float mmLeft, mmTop, mmWidth, mmHeight;
+                int count = m_Design.SelectionGetBounds(out mmLeft, out mmTop, out mmWidth, out mmHeight);
                 // One selected tile puts the rotator on that tile; several use their combined
                 // bounds.
                 if (count == 1) {
@@ -732,9 +732,9 @@ namespace MosaicDesigner {
                 }
                 else if (count > 1) {
                     RectangularThing bb = new RectangularThing();
-                    bb.SetLocation(mmXmin, mmYmin);
+                    bb.SetLocation(mmLeft, mmTop);
                     // SetSize is passed the width and height of the selection's bounds.
-                    bb.SetSize(mmXmax, mmYmax);
+                    bb.SetSize(mmWidth, mmHeight);
                     s_Rotator.SetLocation(bb);
                     s_Rotator.SetVisible(true);
                 }
