@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace MosaicDesigner {
     internal partial class frmInfo : Form {
-        private EventHandler UnitsChangedEvent;
+        public event EventHandler UnitsChanged;
         public frmInfo() {
             InitializeComponent();
         }
@@ -20,12 +20,8 @@ namespace MosaicDesigner {
             } catch { }
         }
         protected virtual void OnUnitsChanged(System.EventArgs args) {
-            if (UnitsChangedEvent != null)
-                UnitsChangedEvent(this, args);
-        }
-        public event EventHandler UnitsChanged {
-            add { UnitsChangedEvent = (EventHandler)System.Delegate.Combine(UnitsChangedEvent, value); }
-            remove { UnitsChangedEvent = (EventHandler)System.Delegate.Remove(UnitsChangedEvent, value); }
+            if (UnitsChanged != null)
+                UnitsChanged(this, args);
         }
         /// <summary>
         /// The two unit buttons share panel2, so either choice toggles mm and raises this once.

@@ -213,8 +213,8 @@ namespace MosaicDesigner
     private void TempTileDrawAtLoc(float mmWorkX, float mmWorkY)
     {
       // set up erase location
-      currGridMark.X = (float)this.MyView.MmToPixelsWorkX(mmWorkX, 0);
-      currGridMark.Y = (float)this.MyView.MmToPixelsWorkY(mmWorkY, 0);
+      currGridMark.X = this.MyView.MmToPixelsWorkX(mmWorkX, 0);
+      currGridMark.Y = this.MyView.MmToPixelsWorkY(mmWorkY, 0);
 
       // set up draw location and new tile.
       if (this.DragState == DragType.MoveTile)
@@ -939,8 +939,8 @@ namespace MosaicDesigner
                     float scale = Convert.ToSingle(nudScaleBackground.Value) * (scaleBackgroundRelative / this.MyView.ScaleMmPerPixel);
                     // cast to integer before matching to client area
                     // client area uses rounded values.
-                    float ourWidth = (float)Math.Truncate(Convert.ToSingle(m_Design.BgImage.Width) * scale);
-                    float ourHeight = (float)Math.Truncate(Convert.ToSingle(m_Design.BgImage.Height) * scale);
+                    float ourWidth = (float)Math.Truncate(m_Design.BgImage.Width * scale);
+                    float ourHeight = (float)Math.Truncate(m_Design.BgImage.Height * scale);
                     if (this.m_Design.TileBackground)
                     {
                         Region oldClipReg = g.Clip;

@@ -109,9 +109,7 @@ namespace MosaicDesigner
                 // edits and programmatic updates don't feed back into each other.
                 if (!s_bGuard)
                 {
-                    float newScale;
-                    newScale = (float)nudViewScale.Value;
-                    SetViewScale(newScale);
+                    SetViewScale((float)nudViewScale.Value);
                 }
             }
             catch (Exception ex)
@@ -400,8 +398,7 @@ namespace MosaicDesigner
                 SetIgnoreMouseTimer();
                 if (result == DialogResult.OK)
                 {
-                    var sNewFilePath = dlgSave.FileName;
-                    fio = new FileInfo(sNewFilePath);
+                    fio = new FileInfo(dlgSave.FileName);
                     m_Design.s_LastMOXdir = fio.DirectoryName;
                     SaveLastPaths();
                 }
@@ -663,8 +660,7 @@ namespace MosaicDesigner
             SetIgnoreMouseTimer();
             if (result == DialogResult.OK)
             {
-                var sNewFilePath = dlgSave.FileName;
-                var fio = new FileInfo(sNewFilePath);
+                var fio = new FileInfo(dlgSave.FileName);
                 s_LastMaskdir = fio.DirectoryName;
                 // The chosen filter, not the file extension, decides the remembered mask type.
                 s_LastMaskType = dlgSave.FilterIndex == 1 ? "PNG" : "SVG";

@@ -444,9 +444,8 @@ namespace MosaicDesigner
                 // UpdateScrollbars causes itself.
                 if (!s_bGuard || s_bOverrideGuard)
                 {
-                    int yScroll = scrollV.Value;
                     // The scroll value is in world pixels and becomes the view origin in meters.
-                    MyView.OriginY = MyView.PixelsToMetersY(yScroll);
+                    MyView.OriginY = MyView.PixelsToMetersY(scrollV.Value);
                     UpdateForViewChanges();
                     RenderWorkspaceView();
                     InvalidateAll();
@@ -474,8 +473,7 @@ namespace MosaicDesigner
             {
                 if (!s_bGuard || s_bOverrideGuard)
                 {
-                    int xScroll = scrollH.Value;
-                    MyView.OriginX = MyView.PixelsToMetersX(xScroll);
+                    MyView.OriginX = MyView.PixelsToMetersX(scrollH.Value);
                     UpdateForViewChanges();
                     RenderWorkspaceView();
                     InvalidateAll();

@@ -246,7 +246,7 @@ namespace MosaicDesigner
                 // back to the setting as ";"-joined text.
                 if (n < 0) {
                     // new value.
-                    n = cboContentRes.Items.Add(pxlRes);
+                    cboContentRes.Items.Add(pxlRes);
                     SaveContentResolutions();
                 }
                 cboContentRes.Text = pxlRes;

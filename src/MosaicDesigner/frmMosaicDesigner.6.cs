@@ -55,9 +55,9 @@ namespace MosaicDesigner
         private ToolMode s_ToolMode = ToolMode.Invalid;
         private ToolMode s_LastToolMode = ToolMode.Invalid;
         /// <summary>
-        /// -1 lines up with Grid.Invalid, so no grid index counts as chosen until one is set.
+        /// No grid index counts as chosen until one is set.
         /// </summary>
-        private int s_LastGridIdx = -1;
+        private int s_LastGridIdx = (int)Grid.Invalid;
         private Panel s_pnlLastShown = null;
         private frmMosaicSetup frmSetup = null;
         private frmInfo s_frmInfo = new frmInfo();

@@ -238,8 +238,8 @@ namespace MosaicDesigner
             try
             {
                 tmrMouseWheel.Enabled = false;
-                int notches = s_iWheelDelta / 120;
-                s_iWheelDelta -= notches * 120;
+                int notches = s_iWheelDelta / SystemInformation.MouseWheelScrollDelta;
+                s_iWheelDelta -= notches * SystemInformation.MouseWheelScrollDelta;
                 if (notches == 0) return;
                 // Each notch up zooms in as Zoom in does.
                 float factor = (float)Math.Pow(1.0 - 0.16667, notches);
