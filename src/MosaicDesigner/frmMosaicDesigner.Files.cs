@@ -121,7 +121,7 @@ namespace MosaicDesigner
         #region workspace and tile management
 
         // Functions related to workspace property and tile layout properties 
-        // abstracted to Planar.MosaicLibrary, interface with UI.
+        // abstracted to the Planar library, interface with UI.
 
         private void SetupTilesView()
         {
