@@ -645,9 +645,9 @@ namespace MosaicDesigner
                 anchored.GetActiveAnchorMm(anchored.Anchor, out mmCtr);
                 return;
             }
-            float l, t2, w, h;
-            m_Design.SelectionGetBounds(out l, out t2, out w, out h);
-            mmCtr = new PointF(l + w / 2f, t2 + h / 2f);
+            float mmLeft, mmTop, mmWidth, mmHeight;
+            m_Design.SelectionGetBounds(out mmLeft, out mmTop, out mmWidth, out mmHeight);
+            mmCtr = new PointF(mmLeft + mmWidth / 2f, mmTop + mmHeight / 2f);
         }
 
         private void DoRotateSelectionMinus()

@@ -760,9 +760,9 @@ namespace MosaicDesigner {
                 // set the span.
                 if (m_Design.SelectionCountGroups() >= 3) {
                     SortedList<float, BoundsRect> sort;
-                    BoundsRect ed;
+                    BoundsRect outerBounds;
                     float interval;
-                    m_Design.ComputeSchmear(out sort, out ed, out interval, true);
+                    m_Design.ComputeSchmear(out sort, out outerBounds, out interval, true);
 
                     // We have interval between objects. We step through sort from top to bottom.
                     int i = 0;
@@ -779,7 +779,7 @@ namespace MosaicDesigner {
                         ++i;
                         prev = curr;
                     }
-                    CleanupAfterAlign(ed);
+                    CleanupAfterAlign(outerBounds);
                 }
             }
             catch (Exception x) {
